@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class openRace : MonoBehaviour 
+{
+	void Start ()
+	{
+	
+	}
+
+	void Update () {
+	
+	}
+}
