@@ -77,7 +77,7 @@ public class CarsArray : MonoBehaviour
 
 	public TweenAlpha noCarWarning;
 
-	void Start()
+	public void Start()
 	{	
 		// Polls once a second after a one-second delay, so the warning keeps up with noOfCars as
 		// cars are added.
@@ -86,7 +86,7 @@ public class CarsArray : MonoBehaviour
 		// With no saved current car nothing is spawned, and the fields keep their inspector
 		// values.
 		if (ES2.Exists ("CurrentCar")) {
-			 noOfCars = ES2.Load<int>("noOfCars");
+			 noOfCars = ES2.Load<int>("NoOfCars");
 			 currentCar = ES2.Load<int>("CurrentCar");
 			currentGarageViewCar = currentCar;
 			changeOwnCar (currentCar);
@@ -114,7 +114,7 @@ public class CarsArray : MonoBehaviour
 	/// Writes the new car at index noOfCars before the count is incremented, which keeps the
 	/// indices contiguous. Upgrade levels and body style always start at 0.
 	/// </summary>
-	public void addNewCar(string _nameOfPrefab, int _power, int _powerRPM, int _torque, int _torqueRPM, float _turbo, int _turboRPM, float _finalDriveRatio, float _carSpeedShift, int _frontBrake, int _rearBrake, int _handBrake, int _weight, int _carPriceMoney, int _carPriceStars, int _color, string _tier, int _carHold , string _carHoldText) {
+	public void addNewCar(string _nameOfPrefab, int _power, int _powerRPM, int _torque, int _torqueRPM, float _turbo, int _turboRPM, float _finalDriveRatio, float _carSpeedShift, int _frontBrake, int _rearBrake, int _handBrake, int _weight, int _carPriceMoney, int _carPriceStars, int _color, string _tier, int _carHold , string _carHoldText, int _bodyKits) {
 		ES2.Save(_nameOfPrefab,"CarNameOfPrefab_" + noOfCars);
 		ES2.Save(_power,"CarPower_"+ noOfCars);
 		ES2.Save(_powerRPM,"CarPowerRPM_"+ noOfCars);
@@ -136,6 +136,8 @@ public class CarsArray : MonoBehaviour
 		ES2.Save(_carPriceStars,"carPriceStars_"+ noOfCars);
 		ES2.Save(_color,"carColor_"+ noOfCars);
 		ES2.Save(0,"carBodyStyle_"+ noOfCars);
+		// The stock body is owned; each additional kit starts as not owned.
+		ES2.Save("1".PadRight(_bodyKits + 1, '0'),"carBodys_"+ noOfCars);
 		ES2.Save(_tier,"carTier_"+ noOfCars);
 		ES2.Save(_carHold,"carHold_"+ noOfCars);
 		ES2.Save(_carHoldText,"carHoldText_"+ noOfCars);
@@ -234,6 +236,7 @@ public class CarsArray : MonoBehaviour
 		carPriceStars = ES2.Load<int>("carPriceStars_"+ id);
 		carColor = ES2.Load<int>("carColor_"+ id);
 		 carBodyStyle = ES2.Load<int>("carBodyStyle_"+ id);
+		carBodys = ES2.Load<string>("carBodys_"+ id);
 		carTier = ES2.Load<string>("carTier_"+ id);
 		carHold = ES2.Load<int>("carHold_"+ id);
 

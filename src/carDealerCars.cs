@@ -196,7 +196,7 @@ public class carDealerCars : MonoBehaviour {
             finishPanel.PlayForward();
 
             car.addNewCar(prefabs[viewCar], (int)tempDrivetrain.GetMaxPower(), (int)tempDrivetrain.GetPowerRPM(), (int)tempDrivetrain.GetMaxTorque(), (int)tempDrivetrain.CS, tempDrivetrain.GetPSI(), (int)tempDrivetrain.GetTurboRPM(),  tempDrivetrain.GetFinalDriveRatio(),
-                          tempCarControl.Y, (int)tempCarControl.GetIRDSWheels()[1].GetBrakeFrictionTorque(), (int)tempCarControl.GetIRDSWheels()[0].GetBrakeFrictionTorque(),  (int)tempCarControl.GetIRDSWheels()[0].GetHandBrakeFrictionTorque(), (int)tempCarControl.GetComponent<Rigidbody>().mass,tempCarDet.moneyPrice, tempCarDet.starsPrice, Materials.dealerColor,tempCarDet.tier,Settings.time() + (tempCarDet.minutesETA * 60), "Time to arrive");
+                          tempCarControl.Y, (int)tempCarControl.GetIRDSWheels()[1].GetBrakeFrictionTorque(), (int)tempCarControl.GetIRDSWheels()[0].GetBrakeFrictionTorque(),  (int)tempCarControl.GetIRDSWheels()[0].GetHandBrakeFrictionTorque(), (int)tempCarControl.GetComponent<Rigidbody>().mass,tempCarDet.moneyPrice, tempCarDet.starsPrice, Materials.dealerColor,tempCarDet.tier,Settings.time() + (tempCarDet.minutesETA * 60), "Time to arrive", tempCarDet.addiotionalBodyKits);
 
             // The balance is re-encoded before it is saved under "Bani" so that the stored value
             // keeps the same format.
@@ -222,7 +222,7 @@ public class carDealerCars : MonoBehaviour {
             backButton.escMaisnaCumparata1();
             // Cars bought with stars always arrive at once (arrival time 0).
             car.addNewCar(prefabs[viewCar], (int)tempDrivetrain.GetMaxPower(), (int)tempDrivetrain.GetPowerRPM(), (int)tempDrivetrain.GetMaxTorque(), (int)tempDrivetrain.CS, tempDrivetrain.GetPSI(), (int)tempDrivetrain.GetTurboRPM(), tempDrivetrain.GetFinalDriveRatio(),
-                       tempCarControl.Y, (int)tempCarControl.GetIRDSWheels()[1].GetBrakeFrictionTorque(), (int)tempCarControl.GetIRDSWheels()[0].GetBrakeFrictionTorque(), (int)tempCarControl.GetIRDSWheels()[0].GetHandBrakeFrictionTorque(), (int)tempCarControl.GetComponent<Rigidbody>().mass, tempCarDet.moneyPrice, tempCarDet.starsPrice, Materials.dealerColor, tempCarDet.tier, 0, "Time to arrive");
+                       tempCarControl.Y, (int)tempCarControl.GetIRDSWheels()[1].GetBrakeFrictionTorque(), (int)tempCarControl.GetIRDSWheels()[0].GetBrakeFrictionTorque(), (int)tempCarControl.GetIRDSWheels()[0].GetHandBrakeFrictionTorque(), (int)tempCarControl.GetComponent<Rigidbody>().mass, tempCarDet.moneyPrice, tempCarDet.starsPrice, Materials.dealerColor, tempCarDet.tier, 0, "Time to arrive", tempCarDet.addiotionalBodyKits);
 
             UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars) - tempCarDet.starsPrice);
             ES2.Save(UserProfile.stars, "Stars");

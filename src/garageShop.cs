@@ -209,14 +209,14 @@ public class garageShop : MonoBehaviour
         {
             moneyBrakes.text = "$ " + (int)(Cars.carPriceMoney * 0.321 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelBrakesUpgrade - 1) / 60 + 1) + " min";
             starsBrakes.text = Mathf.Ceil(Cars.carPriceStars * 0.28f * difTier).ToString();
-            parseMoneyBrakes = (int)(Cars.carPriceMoney * 0.32 * difTier);
+            parseMoneyBrakes = (int)(Cars.carPriceMoney * 0.321 * difTier);
             parseStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.28f * difTier);
         }
         else if (Cars.levelBrakesUpgrade == 4)
         {
-            moneyBrakes.text = "$ " + (int)(Cars.carPriceMoney * 0.650 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelBrakesUpgrade - 1) / 60) + " min";
+            moneyBrakes.text = "$ " + (int)(Cars.carPriceMoney * 0.650 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelBrakesUpgrade - 1) / 60 + 1) + " min";
             starsBrakes.text = Mathf.Ceil(Cars.carPriceStars * 0.24f * difTier).ToString();
-            parseMoneyBrakes = (int)(Cars.carPriceMoney * 0.64 * difTier);
+            parseMoneyBrakes = (int)(Cars.carPriceMoney * 0.650 * difTier);
             parseStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.24f * difTier);
         }
         else if (Cars.levelBrakesUpgrade == 5)

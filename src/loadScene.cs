@@ -3,7 +3,12 @@ using UnityEngine;
 public class loadScene : MonoBehaviour
 {
 	/// <summary>
-	/// Holds a scene name only; nothing in this class loads it.
+	/// The scene that this loading screen leads to; it is loaded when the screen starts.
 	/// </summary>
 	public string name;	
+
+	void Start ()
+	{
+		Application.LoadLevelAsync(name);
+	}
 }

@@ -238,9 +238,8 @@ public class scene_controller : MonoBehaviour
 				UserProfile.bani =Settings.cripteazaL(18500);
 			}
 			
-			// The fraction is computed in integers, so the bar width is 0 unless the level is
-			// full, then 800.
-			UIfilled.width = 800*((Settings.decripteaza(UserProfile.levelCurrent)-Settings.decripteaza(UserProfile.levelStart))/(Settings.decripteaza(UserProfile.levelEnd)-Settings.decripteaza(UserProfile.levelStart)));
+			// The bar shows the fraction of the level filled before this race, as addXP does.
+			UIfilled.width = (int)(800*((float)(Settings.decripteaza(UserProfile.levelCurrent)-Settings.decripteaza(UserProfile.levelStart))/(Settings.decripteaza(UserProfile.levelEnd)-Settings.decripteaza(UserProfile.levelStart))));
 			xpLast = Settings.decripteaza(UserProfile.levelCurrent);
 			xpEnd = Settings.decripteaza(UserProfile.levelEnd);
 			xpStart = Settings.decripteaza(UserProfile.levelStart);
@@ -266,8 +265,8 @@ public class scene_controller : MonoBehaviour
 			ES2.Save(UserProfile.bani, "Bani");
 			ES2.Save(UserProfile.stars, "Stars");
 			
-			// The label starts at "Level 1"; addXP only counts up from there during the animation.
-			UIlevel.text = "Level 1" ;
+			// The label starts at the level before this race; addXP counts up from there.
+			UIlevel.text = "Level " + level;
 			UIxp.text =  "+"+xp+"xp";
 			UImoney.text = "$"+money; 	
 

@@ -66,9 +66,10 @@ public class startRace : MonoBehaviour {
 				levelload.levelOfAICarsMin = minAILevel;
 				levelload.levelOfAICarsMax = maxAILevel;
 
-				// The tier is taken from this track screen, so the check below compares the car
-				// with the tier of the track being started.
+				// The tier and the track's index are taken from this track screen, so the check
+				// below compares the car with the tier of the track being started.
 				staticVars.currentTier2 = GetComponent<everyTrackCarrer>().tierCar;
+				staticVars.currentTierRace = GetComponent<everyTrackCarrer>().id;
 				if (!staticVars.currentTier2.Equals (cars.carTier)) {
 						tierCarErrorLabel.text = "You must to play with a car with Tier " + staticVars.currentTier2;
 						alphaSprite3.PlayForward ();

@@ -54,6 +54,7 @@ public class tier : MonoBehaviour {
 						ES2.Save(0,"lastTierA");
 				}
 				currentScreenView = ES2.Load<int> ("lastTierA");
+				screensA [currentScreenView].GetComponent<everyTrackCarrer> ().configureA ();
 				screensA [currentScreenView].SetActive (true);
 		}
 
@@ -79,6 +80,7 @@ public class tier : MonoBehaviour {
 						ES2.Save(0,"lastTierB");
 				}
 				currentScreenView = ES2.Load<int> ("lastTierB");
+				screensB[currentScreenView].GetComponent<everyTrackCarrer>().configureB();
 				screensB[currentScreenView].SetActive(true);
 		}
 
@@ -105,6 +107,7 @@ public class tier : MonoBehaviour {
 						ES2.Save(0,"lastTierC");
 				}
 				currentScreenView = ES2.Load<int> ("lastTierC");
+				screensC [currentScreenView].GetComponent<everyTrackCarrer> ().configureC ();
 				screensC [currentScreenView].SetActive (true);
 		}
 
