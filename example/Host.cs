@@ -16,12 +16,16 @@ namespace Example
 		public const float Step = 1f / 30;
 		static Dictionary<FieldInfo, object> statics;
 
-		/// <summary>Starts the game as a fresh process would: statics as at launch, the scene "Loading" loaded.</summary>
+		/// <summary>
+		/// Starts the game as a fresh process would: the game's statics as at launch, the save read
+		/// anew, the scene "Loading" loaded. The device and the save's folder are the host's settings.
+		/// </summary>
 		public static void Start(string saveFolder = null)
 		{
 			RestoreStatics();
 			Engine.Reset();
 			if (saveFolder != null) Application.persistentDataPath = saveFolder;
+			ES2.Reload();
 			Scenes.Register();
 			Engine.LoadLevel("Loading");
 			Engine.Frame(Step);
@@ -32,7 +36,7 @@ namespace Example
 			Func<object, object> copy = v => v is Array a ? a.Clone() : v;
 			if (statics == null)
 				statics = new[] { typeof(CarsArray).Assembly, typeof(GameObject).Assembly }.SelectMany(a => a.GetTypes())
-					.Where(t => !t.ContainsGenericParameters)
+					.Where(t => !t.ContainsGenericParameters && t != typeof(SystemInfo) && t != typeof(Application) && t != typeof(Engine))
 					.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					.Where(f => !f.IsLiteral && !f.IsInitOnly)
 					.ToDictionary(f => f, f => copy(f.GetValue(null)));
