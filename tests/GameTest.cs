@@ -82,6 +82,22 @@ public abstract class GameTest : IDisposable
 		Wait(0.5f);
 	}
 
+	/// <summary>Starts the race of a shown track screen and waits for the race scene.</summary>
+	protected static void StartRace(string track)
+	{
+		Tap(track, "startScene");
+		Wait(0.5f);
+		Assert.Equal("Race", Engine.LoadedScene);
+		Wait(0.1f);
+	}
+
+	/// <summary>Ends the race as IRDS does, in the given place, and waits for the finish screen.</summary>
+	protected static void Finish(int place)
+	{
+		Assert.Null(Host.Run("finish " + place));
+		Wait(1.1f);
+	}
+
 	/// <summary>Opens a career tier's track list, as the tier's chest does.</summary>
 	protected static void OpenTier(string tier)
 	{
