@@ -133,15 +133,7 @@ public class CarTests : GameTest
 	[Fact]
 	public void AHeldCarCountsDownAndItsWaitIsSkippedForStars()
 	{
-		Profile(100000, 40);
-		Launch();
-		OpenDealer();
-		Tap("Dealer", "buyWithStars");
-		Tap("Dealer", "viewNextCar");
-		Tap("Dealer", "buyWithMoney");
-		Key(KeyCode.Escape);
-		Key(KeyCode.Escape);
-		Wait(0.5f);
+		MenuWithCars(stars: 40, cars: 2, lastWithMoney: true);
 		OpenGarage();
 		Tap("Cars", "viewNextCar");
 		Wait(1.5f);
@@ -205,6 +197,8 @@ public class CarTests : GameTest
 		Tap("Upgrade", "upgradeBrakesWithMoney");
 		Assert.Equal(money - 4622, Money);
 		Assert.Equal("$ 9360\n ~28 min", Text("moneyBrakes"));
+		Tap("Upgrade", "upgradeBrakesWithMoney");
+		Assert.Equal(money - 4622 - 9360, Money);
 	}
 
 	[Fact]

@@ -74,17 +74,9 @@ public class CareerTests : GameTest
 	[Fact]
 	public void ARaceIsRefusedForTheWrongTierAnEmptyTankOrAHeldCar()
 	{
-		Profile(100000, 100);
 		ES2.Save(0, "lastGasFilled");
 		ES2.Save(Settings.time() + 1000, "refillNext");
-		Launch();
-		OpenDealer();
-		Tap("Dealer", "buyWithStars");
-		Tap("Dealer", "viewNextCar");
-		Tap("Dealer", "buyWithMoney");
-		Key(KeyCode.Escape);
-		Key(KeyCode.Escape);
-		Wait(0.5f);
+		MenuWithCars(cars: 2, lastWithMoney: true);
 		OpenTier("B");
 		Tap("TrackB0", "startScene");
 		Assert.Equal("You must to play with a car with Tier B", Text("WrongTierText"));

@@ -56,8 +56,11 @@ public abstract class GameTest : IDisposable
 		Tap("Menu", "closeFront");
 	}
 
-	/// <summary>Buys the cars in the dealer's first slots with stars, then steps back to the front screen.</summary>
-	protected void MenuWithCars(long money = 100000, int stars = 200, int cars = 1)
+	/// <summary>
+	/// Buys the cars in the dealer's first slots with stars, the last with money if asked, then
+	/// steps back to the front screen.
+	/// </summary>
+	protected void MenuWithCars(long money = 100000, int stars = 200, int cars = 1, bool lastWithMoney = false)
 	{
 		Profile(money, stars);
 		Launch();
@@ -65,7 +68,7 @@ public abstract class GameTest : IDisposable
 		for (int i = 0; i < cars; i++)
 		{
 			if (i > 0) Tap("Dealer", "viewNextCar");
-			Tap("Dealer", "buyWithStars");
+			Tap("Dealer", lastWithMoney && i == cars - 1 ? "buyWithMoney" : "buyWithStars");
 		}
 		Key(KeyCode.Escape);
 		Key(KeyCode.Escape);
