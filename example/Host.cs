@@ -53,7 +53,7 @@ namespace Example
 		{
 			GameObject go = GameObject.Find(objectName);
 			if (go == null) return "no active object '" + objectName + "'";
-			foreach (Component c in go.GetComponentsInChildren<Component>().Where(c => c.gameObject == go))
+			foreach (Component c in go.GetComponents<Component>())
 			{
 				MethodInfo m = c.GetType().GetMethods().FirstOrDefault(mi => mi.Name == method && mi.GetParameters().Length == (argument == null ? 0 : 1));
 				if (m == null) continue;

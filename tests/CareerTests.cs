@@ -169,13 +169,16 @@ public class CareerTests : GameTest
 		Assert.Equal(0.8f, opponent.GetComponent<IRDSCarControllInput>().Y, 4);
 
 		Assert.True(Active("Path1"));
+		car.transform.position = new Vector3(7, 0, 0);
 		Wait(4.4f);
 		Assert.True(Active("Path2"));
 		Wait(4);
 		Assert.True(Active("Path3"));
 		Assert.False(staticVars.inEffectiveRace);
+		Assert.Equal(0, GameObject.Find("IRDSManager/Reverse_Camera").transform.position.x);
 		Wait(5);
 		Assert.True(staticVars.inEffectiveRace);
+		Assert.Equal(7, GameObject.Find("IRDSManager/Reverse_Camera").transform.position.x);
 		Assert.True(Get<IRDSCarCamera>("Main_Camera").enabled);
 		Assert.True(Active("Waypoints"));
 		Assert.False(Active("Path3"));

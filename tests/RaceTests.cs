@@ -15,6 +15,7 @@ public class RaceTests : GameTest
 		OpenTier("A");
 		StartRace("TrackA0");
 		Tap("SkipIntro", "skipPath");
+		Assert.True(Get<IRDSCarCamera>("Main_Camera").enabled);
 		car = GameObject.Find("GolfV(Clone)");
 	}
 
@@ -66,6 +67,7 @@ public class RaceTests : GameTest
 		GameObject.Find("IRDSManager/Main_Camera").transform.position = new Vector3(4, 7, 9);
 		Wait(Host.Step);
 		Assert.Equal(10, GameObject.Find("IRDSManager/Reverse_Camera").transform.position.x, 3);
+		Assert.Equal(10, GameObject.Find("MiniMapPlayer(Clone)").transform.position.x, 3);
 		Vector3 minimap = GameObject.Find("MiniMapCamera").transform.position;
 		Assert.Equal(new[] { 4f, 0f, 9f }, new[] { minimap.x, minimap.y, minimap.z });
 	}

@@ -110,20 +110,20 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a script's method by name, as Unity's messages do; an exception is printed and the frame goes on.</summary>
-		public static void Call(Component target, string method, params object[] args)
+		internal static void Call(Component target, string method)
 		{
 			Type type = target.GetType();
 			if (!methods.TryGetValue((type, method), out MethodInfo info))
 			{
 				for (Type t = type; t != null && info == null; t = t.BaseType)
 					info = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.FirstOrDefault(mi => mi.Name == method && mi.GetParameters().Length == args.Length);
+						.FirstOrDefault(mi => mi.Name == method && mi.GetParameters().Length == 0);
 				methods[(type, method)] = info;
 			}
 			if (method == "OnEnable" && target is MonoBehaviour mb) mb.enabledSeen = true;
 			if (method == "OnDisable" && target is MonoBehaviour md) md.enabledSeen = false;
 			if (info == null) return;
-			try { info.Invoke(target, args); }
+			try { info.Invoke(target, null); }
 			catch (TargetInvocationException e)
 			{
 				Errors.Add(e.InnerException);
@@ -160,7 +160,7 @@ namespace UnityEngine
 		{
 			if (c is MonoBehaviour m && m.awoken)
 			{
-				if (m.enabled && m.gameObject.activeInHierarchy) Call(m, "OnDisable");
+				if (m.enabledSeen) Call(m, "OnDisable");
 				Call(m, "OnDestroy");
 			}
 			c.destroyed = true;

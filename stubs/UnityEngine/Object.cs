@@ -77,7 +77,7 @@ namespace UnityEngine
 			for (int i = 0; i < tree.Count; i++)
 				if (before[i] && !tree[i].activeInHierarchy)
 					foreach (MonoBehaviour m in tree[i].components.OfType<MonoBehaviour>().ToList())
-						if (m.enabled && m.awoken) Engine.Call(m, "OnDisable");
+						if (m.enabledSeen) Engine.Call(m, "OnDisable");
 			Engine.Awaken();
 		}
 
@@ -96,6 +96,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
+		public T[] GetComponents<T>() where T : class { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 		public Component[] GetComponentsInChildren(Type type)
 		{
 			return transform.Tree().Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.components).Where(type.IsInstanceOfType).ToArray();
@@ -154,7 +155,8 @@ namespace UnityEngine
 			{
 				if (enabledField == value) return;
 				enabledField = value;
-				if (this is MonoBehaviour && awoken && owner.activeInHierarchy) Engine.Call(this, value ? "OnEnable" : "OnDisable");
+				if (!value && enabledSeen) Engine.Call(this, "OnDisable");
+				if (value && this is MonoBehaviour && awoken && owner.activeInHierarchy) Engine.Call(this, "OnEnable");
 			}
 		}
 	}
