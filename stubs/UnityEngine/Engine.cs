@@ -218,7 +218,7 @@ namespace UnityEngine
 				for (int i = 0; i < a.Length; i++) copy.SetValue(Copy(a.GetValue(i), map), i);
 				return copy;
 			}
-			if (!value.GetType().IsSerializable) return value;
+			if (!Attribute.IsDefined(value.GetType(), typeof(SerializableAttribute))) return value;
 			object plain = Activator.CreateInstance(value.GetType(), true);
 			map[value] = plain;
 			CopyFields(value, plain, map);
