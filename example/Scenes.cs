@@ -20,7 +20,7 @@ namespace Example
 		public static void Register()
 		{
 			built.Clear();
-			Engine.Build(() => { Prefabs(); FillBuilt(); return 0; });
+			Engine.Build(() => { Prefabs(); FillBuilt(); });
 			Engine.RegisterScene("Loading", () => Scene(Loading));
 			Engine.RegisterScene("FirstRace", () => Scene(() => Race(true)));
 			Engine.RegisterScene("Meniu", () => Scene(Meniu));

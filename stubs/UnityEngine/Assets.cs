@@ -26,7 +26,6 @@ namespace UnityEngine
 		public Material(string name) { this.name = name; }
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { return textures.TryGetValue(propertyName, out Texture t) ? t : null; }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } }
 	}
 	public class Mesh : Object
 	{

@@ -44,10 +44,10 @@ namespace UnityEngine
 			resources[path] = asset;
 		}
 		/// <summary>Builds objects as a scene file would hold them: no callback runs until the build ends.</summary>
-		public static T Build<T>(Func<T> build)
+		public static void Build(Action build)
 		{
 			building++;
-			try { return build(); }
+			try { build(); }
 			finally { building--; Awaken(); }
 		}
 		public static void LoadLevel(string name) { pendingScene = name; }
@@ -89,7 +89,7 @@ namespace UnityEngine
 				DestroyNow(g);
 			if (!scenes.TryGetValue(name, out Action build)) { Log("Scene '" + name + "' couldn't be loaded."); return; }
 			LoadedScene = name;
-			Build(() => { build(); return 0; });
+			Build(build);
 		}
 
 		/// <summary>Runs Awake, then OnEnable, for components on active objects that have not woken yet.</summary>

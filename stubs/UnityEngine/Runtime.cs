@@ -11,19 +11,17 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static float timeScale = 1;
 		internal static void Advance(float seconds)
 		{
 			unscaledDeltaTime = seconds;
-			realtimeSinceStartup += seconds;
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
 		}
-		internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; }
+		internal static void Reset() { time = deltaTime = unscaledDeltaTime = 0; timeScale = 1; }
 	}
 
-	public enum KeyCode { None, Escape, LeftArrow, RightArrow, UpArrow, DownArrow, Z }
+	public enum KeyCode { None, Escape, LeftArrow, RightArrow, DownArrow, Z }
 
 	public static class Input
 	{
