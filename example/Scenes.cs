@@ -14,7 +14,7 @@ namespace Example
 		public static readonly string[] Songs = { "Bullet to the sky", "Extreme Sports", "Firestorm", "Genghis", "Motherfoder", "Motoring", "Rumpus" };
 
 		static readonly List<Component> built = new List<Component>();
-		static readonly Type[] filled = { typeof(UIWidget), typeof(UITweener), typeof(Collider), typeof(AudioSource), typeof(AudioListener), typeof(GUITexture), typeof(GUILayer), typeof(TextMesh), typeof(Camera), typeof(BuildCircleMesh), typeof(MouseOrbit) };
+		static readonly Type[] filled = { typeof(UIWidget), typeof(Collider), typeof(AudioSource), typeof(AudioListener), typeof(GUITexture), typeof(GUILayer), typeof(TextMesh), typeof(Camera), typeof(BuildCircleMesh), typeof(MouseOrbit) };
 		static readonly string[] looksUp = { "tempCar", "tempCarXX", "currentLevelLoadGO" };
 
 		public static void Register()
@@ -51,14 +51,17 @@ namespace Example
 			return c;
 		}
 
-		static T Tween<T>(string name, GameObject parent) where T : UITweener
+		/// <summary>A tween on a sprite that it fades in from transparent, or moves.</summary>
+		static UITweener Tween(Type type, string name, GameObject parent)
 		{
 			GameObject go = Obj(name, parent);
 			go.AddComponent<UISprite>().alpha = 0;
-			T tween = go.AddComponent<T>();
+			UITweener tween = (UITweener)go.AddComponent(type);
 			if (tween is TweenAlpha alpha) alpha.from = 0;
 			return tween;
 		}
+
+		static T Tween<T>(string name, GameObject parent) where T : UITweener { return (T)Tween(typeof(T), name, parent); }
 
 		static UILabel Label(string name, GameObject parent) { return Obj(name, parent).AddComponent<UILabel>(); }
 
@@ -79,11 +82,11 @@ namespace Example
 					else if (t.IsArray) value = Array.CreateInstance(t.GetElementType(), 0);
 					else if (t == typeof(GameObject)) value = Obj(f.Name, c.gameObject);
 					else if (t == typeof(Transform)) value = Obj(f.Name, c.gameObject).transform;
+					else if (typeof(UITweener).IsAssignableFrom(t)) value = Tween(t, f.Name, c.gameObject);
 					else if (filled.Any(b => b.IsAssignableFrom(t))) value = Obj(f.Name, c.gameObject).AddComponent(t);
 					else if (t == typeof(Material)) value = new Material(f.Name);
 					else if (t == typeof(Texture2D) || t == typeof(Texture)) value = new Texture2D(1, 1) { name = f.Name };
 					else if (t == typeof(AudioClip)) value = new AudioClip { name = f.Name, length = 120 };
-					if (value is TweenAlpha alpha) alpha.from = 0;
 					f.SetValue(c, value);
 				}
 			built.Clear();
