@@ -212,7 +212,8 @@ namespace Example
 				Add<sceneController2>(Obj("SceneController2"), s => { s.music = music; s.sceneController = controller; s.audio = listener; });
 				return;
 			}
-			IRDSLevelLoadVariables levelload = Object.FindObjectOfType<IRDSLevelLoadVariables>();
+			// The level-load object that the last menu set up; one kept from an earlier menu may remain.
+			IRDSLevelLoadVariables levelload = Object.FindObjectsOfType<IRDSLevelLoadVariables>().Last();
 			Object.Instantiate(Resources.Load("Cars/" + levelload.selectedCar));
 			for (int i = 1; i <= 3; i++)
 				Object.Instantiate(Resources.Load("Opponents/Opponent"), new Vector3(3 * i, 0, 0), Quaternion.identity);
