@@ -83,6 +83,7 @@ public class CarsArray : MonoBehaviour
 		// cars are added.
 		InvokeRepeating ("noCarWarn", 1f, 1f);
 		staticVars.inRace = false;
+		staticVars.inEffectiveRace = false;
 		// With no saved current car nothing is spawned, and the fields keep their inspector
 		// values.
 		if (ES2.Exists ("CurrentCar")) {

@@ -34,6 +34,11 @@ public class Refill : MonoBehaviour
 				refillNext += 2400;
 				bar.valueCurrent++;
 			}
+			ES2.Save(bar.valueCurrent,"lastGasFilled");
+			// A full tank keeps no timer, as checking starts none when the last unit fills.
+			if (bar.valueCurrent < 5) {
+				ES2.Save(refillNext,"refillNext");
+			}
 
 		InvokeRepeating ("checking", 0.1f, 1f);
 	}
@@ -60,10 +65,12 @@ public class Refill : MonoBehaviour
 			if(bar.valueCurrent == 4)
 			{
 				bar.valueCurrent++;
+				ES2.Save(bar.valueCurrent,"lastGasFilled");
 				timeLabel.text ="FULL";
 			}else if(bar.valueCurrent < 4)
 			{
 				bar.valueCurrent++;
+				ES2.Save(bar.valueCurrent,"lastGasFilled");
 				refillNext = Settings.time() + 2400;
 				ES2.Save(refillNext,"refillNext");
 				// Runs again at once so the label shows the new countdown.

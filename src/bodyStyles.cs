@@ -87,9 +87,10 @@ public class bodyStyles : MonoBehaviour {
 				starsAlert.PlayForward();
 				backButton.escAlertStars2();
 			}else{
-				// Stars are decoded, reduced and re-encoded, then the ownership flags are rebuilt
-				// and saved as a string.
+				// Stars are decoded, reduced, re-encoded and saved, then the ownership flags are
+				// rebuilt and saved as a string.
 				UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars)-price);
+				ES2.Save(UserProfile.stars,"Stars");
 				parts[view] = 1;
 				car.carBodys = string.Empty;
 				for(int i = 0 ; i<parts.Length;i++){

@@ -384,8 +384,8 @@ public class garageShop : MonoBehaviour
             //check if still need to tame-out time
             if (timeToWait() * Cars.levelEngineUpgrade - 1 > 0)
             {
-                timeHandlerGO.check();
                 Cars.carHoldText = "Upgrading time";
+                timeHandlerGO.check();
             }
             // Each step multiplies the current upgraded value, so gains compound across levels.
             Cars.power = (int)(Cars.power * (1 + ((float)(Cars.levelEngineUpgrade + 4) / 90)));
@@ -474,8 +474,8 @@ public class garageShop : MonoBehaviour
             //check if still need to tame-out time
             if (timeToWait() * Cars.levelTurboUpgrade - 1 > 0)
             {
-                timeHandlerGO.check();
                 Cars.carHoldText = "Upgrading time";
+                timeHandlerGO.check();
             }
             // The turbo starts building boost at the current torque RPM.
             Cars.turboRPM = Cars.torqueRPM;
@@ -545,8 +545,8 @@ public class garageShop : MonoBehaviour
             //check if still need to tame-out time
             if (timeToWait() * Cars.levelBrakesUpgrade - 1 > 0)
             {
-                timeHandlerGO.check();
                 Cars.carHoldText = "Upgrading time";
+                timeHandlerGO.check();
             }
             // Each brake upgrade removes 1/60 of the current weight.
             Cars.weight -= (Cars.weight / 60);
@@ -626,8 +626,8 @@ public class garageShop : MonoBehaviour
             //check if still need to tame-out time
             if (timeToWait() * Cars.levelGearboxUpgrade - 1 > 0)
             {
-                timeHandlerGO.check();
                 Cars.carHoldText = "Upgrading time";
+                timeHandlerGO.check();
             }
             Cars.weight -= (Cars.weight / 50);
             // The reductions add up across levels: 0.05, 0.10, 0.15, 0.20 and 0.25, for 0.75 in

@@ -10,8 +10,8 @@ public class timeHandler : MonoBehaviour {
 		private int dif;
 
 		/// <summary>
-		/// Starts a once-a-second countdown only while the car is locked; otherwise the lock sprite
-		/// is hidden.
+		/// Starts a once-a-second countdown only while the car is locked; otherwise the countdown
+		/// stops and the lock sprite is hidden.
 		/// </summary>
 		public void check(){
 				if(Car.carHold > Settings.time()){
@@ -20,7 +20,7 @@ public class timeHandler : MonoBehaviour {
 						InvokeRepeating("RunCounter", 0, 1);
 				}
 				else{
-						sprite.SetActive(false);
+						stopCounter();
 				}
 		}
 

@@ -139,6 +139,11 @@ public class CarTests : GameTest
 		Wait(1.5f);
 		Assert.Matches("^0[56]:[0-5][0-9]$", Text("HoldTime"));
 		Assert.Equal("Time to arrive", Text("HoldText"));
+		Tap("Cars", "viewPreviewsCar");
+		Wait(1.5f);
+		Assert.Matches("^0[56]:[0-5][0-9]$", Get<timeHandler>("TimeHandler").UITime.text);
+		Tap("Cars", "viewNextCar");
+		Wait(1.5f);
 		Tap("UseButton", "checkButton");
 		Assert.False(Get<TweenScale>("UseButton").enabled);
 		int price = int.Parse(Text("nrOfStars"));
@@ -179,6 +184,7 @@ public class CarTests : GameTest
 		Assert.Equal("$ 1728\n ~7 min", Text("moneyEngine"));
 		Tap("Upgrade", "upgradeEngineWithMoney");
 		Assert.InRange(ES2.Load<int>("carHold_0") - Settings.time(), 417, 419);
+		Assert.Equal("Upgrading time", Text("HoldText"));
 		int hold = ES2.Load<int>("carHold_0");
 		Tap("Upgrade", "upgradeTurboWithStars");
 		Assert.Equal(hold, ES2.Load<int>("carHold_0"));
@@ -224,7 +230,7 @@ public class CarTests : GameTest
 		Tap("Restyle", "nextBody");
 		Assert.Equal("BUY - 3", Text("buttonText"));
 		Tap("Restyle", "clickButton");
-		Assert.Equal(200 - 15 - 18 - 3, Settings.decripteaza(UserProfile.stars));
+		Assert.Equal(200 - 15 - 18 - 3, Stars);
 		Assert.Equal("110", ES2.Load<string>("carBodys_1"));
 		Assert.Equal("Use", Text("buttonText"));
 		Tap("Restyle", "clickButton");
@@ -254,6 +260,15 @@ public class CarTests : GameTest
 		Launch();
 		Assert.Equal(5, Get<EnergyBar>("FuelBar").valueCurrent);
 		Assert.Equal("FULL", Text("timeLabel"));
+
+		ES2.Save(1, "lastGasFilled");
+		ES2.Save(Settings.time() - 100, "refillNext");
+		Launch();
+		Assert.Equal(2, Get<EnergyBar>("FuelBar").valueCurrent);
+		Assert.Equal(2, ES2.Load<int>("lastGasFilled"));
+		ES2.Save(Settings.time() - 1, "refillNext");
+		Wait(1.1f);
+		Assert.Equal(3, ES2.Load<int>("lastGasFilled"));
 
 		ES2.Save(1, "lastGasFilled");
 		ES2.Save(Settings.time() + 125, "refillNext");

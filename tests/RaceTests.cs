@@ -43,6 +43,8 @@ public class RaceTests : GameTest
 		Assert.Equal(0, upright.z, 3);
 		Tap("Pause", "MainMenu");
 		Assert.Equal("Meniu", Engine.LoadedScene);
+		Assert.False(staticVars.inEffectiveRace);
+		Wait(0.5f);
 	}
 
 	[Fact]
