@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -14,6 +15,9 @@ namespace Example
 	public static class Host
 	{
 		public const float Step = 1f / 30;
+		/// <summary>A finger's taps are this far apart: what the game refreshes 0.2 s after a tap is in place for the next.</summary>
+		const double TapGap = 0.25;
+		static double clock, lastTap = double.MinValue;
 		static Dictionary<FieldInfo, object> statics;
 
 		/// <summary>
@@ -45,18 +49,50 @@ namespace Example
 
 		public static void Wait(float seconds)
 		{
-			for (int i = Math.Max(1, (int)Math.Round(seconds / Step)); i > 0 && !Engine.QuitRequested; i--) Engine.Frame(Step);
+			for (int i = Math.Max(1, (int)Math.Round(seconds / Step)); i > 0 && !Engine.QuitRequested; i--) { Engine.Frame(Step); clock += Step; }
 		}
 
-		/// <summary>An NGUI button on an active object calls its bound method, with the typed argument if it takes one.</summary>
+		/// <summary>The button that the game disables or hides for a method, or null where it never does.</summary>
+		static Object Button(Component c, string method)
+		{
+			bool left = method == "viewPreviewsCar", right = method == "viewNextCar";
+			Match upgrade = Regex.Match(method, "^upgrade(Engine|Turbo|Brakes|Gearbox)With(Money|Stars)$");
+			switch (c)
+			{
+				case carDealerCars d: return left ? d.LeftCollider : right ? d.RightCollider : null;
+				case CarsArray a: return left ? a.LeftCollider : right ? a.RightCollider : null;
+				case garageShop g: return upgrade.Success ? (Object)typeof(garageShop).GetField("C" + upgrade.Groups[2].Value.ToLower() + upgrade.Groups[1].Value).GetValue(g) : null;
+				case bodyStyles b: return method == "prevBody" ? b.leftArrow : method == "nextBody" ? b.rightArrow : null;
+				case makevisible v: return method == "makeVisible" ? v.GetComponent<Collider>() : null;
+				case startRace r: return method == "startScene" ? r.GetComponent<everyTrackCarrer>().buttonCollider : null;
+				case cameraPathManager p: return method == "skipPath" ? p.skipColl1 : null;
+				case payForRefill f: return method == "addOneStar" ? f.Slot1 : method == "addMaxStars" ? f.SlotMax : null;
+			}
+			return null;
+		}
+
+		/// <summary>NGUI gives a touch only to an active object with an enabled collider.</summary>
+		static bool CanTouch(Object button)
+		{
+			if (button is Collider collider) return collider.enabled && collider.gameObject.activeInHierarchy;
+			return !(button is GameObject go) || go.activeInHierarchy;
+		}
+
+		/// <summary>
+		/// An NGUI button on an active object calls its bound method, with the typed argument if it
+		/// takes one, while the button can take a touch.
+		/// </summary>
 		public static string Tap(string objectName, string method, string argument = null)
 		{
+			if (clock < lastTap + TapGap) Wait((float)(lastTap + TapGap - clock));
+			lastTap = clock;
 			GameObject go = GameObject.Find(objectName);
 			if (go == null) return "no active object '" + objectName + "'";
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				MethodInfo m = c.GetType().GetMethods().FirstOrDefault(mi => mi.Name == method && mi.GetParameters().Length == (argument == null ? 0 : 1));
 				if (m == null) continue;
+				if (!CanTouch(Button(c, method))) return "'" + objectName + "' " + method + ": the button is disabled";
 				object[] args = argument == null ? new object[0] : new[] { Convert.ChangeType(argument, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
 				try { m.Invoke(m.IsStatic ? null : c, args); }
 				catch (TargetInvocationException e) { Engine.Errors.Add(e.InnerException); return e.InnerException.GetType().Name + ": " + e.InnerException.Message; }
@@ -72,7 +108,10 @@ namespace Example
 			return car == null ? null : car.GetComponent<T>();
 		}
 
-		/// <summary>The text of every active label, the dashboard's text included.</summary>
+		/// <summary>
+		/// The text of every active label, the dashboard's text included, then what else the player
+		/// sees: the alerts and panels faded in, the fuel, the pause and the track screen's lock or stars.
+		/// </summary>
 		public static string Show()
 		{
 			StringBuilder text = new StringBuilder("[" + Engine.LoadedScene + "]");
@@ -80,6 +119,16 @@ namespace Example
 				text.Append("\n  " + label.name + ": " + label.text.Replace("\n", " | "));
 			foreach (TextMesh mesh in Object.FindObjectsOfType<TextMesh>().Where(m => m.text != ""))
 				text.Append("\n  " + mesh.name + ": " + mesh.text);
+			string[] shown = Object.FindObjectsOfType<TweenAlpha>().Where(t => t.GetComponent<UIWidget>() != null && t.value > 0).Select(t => t.name).ToArray();
+			if (shown.Length > 0) text.Append("\n  shown: " + string.Join(", ", shown));
+			foreach (EnergyBar bar in Object.FindObjectsOfType<EnergyBar>())
+				text.Append("\n  fuel: " + bar.valueCurrent + "/5");
+			if (Time.timeScale == 0) text.Append("\n  paused");
+			foreach (everyTrackCarrer track in Object.FindObjectsOfType<everyTrackCarrer>())
+			{
+				string[] marks = new[] { track.lacat, track.Stars, track.Stars1, track.Stars2 }.Where(g => g.activeSelf).Select(g => g.name).ToArray();
+				text.Append("\n  " + track.name + ": " + (marks.Length > 0 ? string.Join(", ", marks) : "-"));
+			}
 			return text.ToString();
 		}
 

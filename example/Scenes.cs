@@ -299,6 +299,9 @@ namespace Example
 			{
 				d.prefabs = Data.DealerSlots; d.carPosGarage = carPos.transform; d.moneyPanel = twAlp[12]; d.starsPanel = twAlp[13]; d.finishPanel = twAlp[14];
 				d.car = cars; d.userProf = user;
+				// The dealer opens at its first car, so its left arrow is off.
+				d.LeftCollider = Obj("LeftCollider", dealer).AddComponent<BoxCollider>();
+				d.LeftCollider.enabled = false;
 			});
 
 			GameObject tracks = Obj("Tracks", career);

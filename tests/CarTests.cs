@@ -42,7 +42,8 @@ public class CarTests : GameTest
 		Profile(1000, 100);
 		Launch();
 		OpenDealer();
-		Wait(0.3f);
+		Refused("Dealer", "viewPreviewsCar");
+		Assert.Equal(0, Get<carDealerCars>("Dealer").viewCar);
 		Tap("Dealer", "viewNextCar");
 		Tap("Dealer", "viewNextCar");
 		Assert.Equal(3, Get<carDealerCars>("Dealer").viewCar);
@@ -114,7 +115,8 @@ public class CarTests : GameTest
 		Wait(0.3f);
 		Assert.Equal(1, CarsArray.currentGarageViewCar);
 		Assert.Equal("158 hp", Text("Power"));
-		Assert.False(cars.RightCollider.enabled);
+		Refused("Cars", "viewNextCar");
+		Assert.Equal(1, CarsArray.currentGarageViewCar);
 
 		Tap("Menu", "openOptions");
 		Get<UIPopupList>("DigitalUnits").value = "Imperial";
@@ -194,8 +196,11 @@ public class CarTests : GameTest
 		for (int i = 0; i < 3; i++) Tap("Upgrade", "upgradeEngineWithStars");
 		Assert.Equal(5, ES2.Load<int>("levelEngineUpgrade_0"));
 		Assert.Equal("- - -", Text("moneyEngine"));
-		Assert.False(Get<garageShop>("Upgrade").CmoneyEngine.enabled);
-		Assert.False(Get<garageShop>("Upgrade").CstarsEngine.enabled);
+		int stars = Stars;
+		Refused("Upgrade", "upgradeEngineWithStars");
+		Refused("Upgrade", "upgradeEngineWithMoney");
+		Assert.Equal(5, ES2.Load<int>("levelEngineUpgrade_0"));
+		Assert.Equal(stars, Stars);
 
 		for (int i = 0; i < 3; i++) Tap("Upgrade", "upgradeBrakesWithStars");
 		Assert.StartsWith("$ 4622\n", Text("moneyBrakes"));
@@ -287,6 +292,7 @@ public class CarTests : GameTest
 		Assert.Equal(5, ES2.Load<int>("lastGasFilled"));
 		Assert.Equal(0, ES2.Load<int>("refillNext"));
 		Assert.True(Active("textFull"));
-		Assert.False(Active("Slot1"));
+		Refused("Fill", "addOneStar");
+		Assert.Equal(13, Stars);
 	}
 }

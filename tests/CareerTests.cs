@@ -20,6 +20,8 @@ public class CareerTests : GameTest
 		Assert.False(cover.boxB.enabled);
 		Assert.Equal(Color.grey, cover.spriteB.color);
 		Assert.True(Get<minLevelNeeded>("Career").lB.enabled);
+		Refused("ChestB", "makeVisible");
+		Assert.False(Active("TracksB"));
 
 		Tap("Career", "goToTierA");
 		Tap("ChestA", "makeVisible");
@@ -57,7 +59,8 @@ public class CareerTests : GameTest
 		Tap("Tracks", "moveLeft");
 		everyTrackCarrer locked = Get<everyTrackCarrer>("TrackA3");
 		Assert.True(locked.lacat.activeSelf);
-		Assert.False(locked.buttonCollider.enabled);
+		Refused("TrackA3", "startScene");
+		Assert.Equal("", Text("RaceMode"));
 
 		Assert.Null(Host.Run("swipe Right"));
 		Assert.True(Active("TrackA2"));
@@ -76,6 +79,7 @@ public class CareerTests : GameTest
 	{
 		ES2.Save(0, "lastGasFilled");
 		ES2.Save(Settings.time() + 1000, "refillNext");
+		ES2.Save(Settings.cripteaza(30), "Level");
 		MenuWithCars(cars: 2, lastWithMoney: true);
 		OpenTier("B");
 		Tap("TrackB0", "startScene");
@@ -108,6 +112,7 @@ public class CareerTests : GameTest
 	public void StartingARaceSpendsFuelSetsUpTheLevelLoadAndLoadsTheRace()
 	{
 		MenuWithCars();
+		ES2.Save(new[] { 3, 0 }.Concat(Enumerable.Repeat(-1, 28)).ToArray(), "tierAstars");
 		OpenTier("A");
 		Tap("Tracks", "moveLeft");
 		IRDSLevelLoadVariables levelload = Get<IRDSLevelLoadVariables>("LevelLoad");
@@ -146,6 +151,7 @@ public class CareerTests : GameTest
 		Key(KeyCode.Escape);
 		Wait(0.5f);
 		ES2.Save(20, "lastTierA");
+		ES2.Save(Enumerable.Range(0, 30).Select(i => i < 20 ? 3 : 0).ToArray(), "tierAstars");
 		QualitySettings.SetQualityLevel(0, true);
 		OpenTier("A");
 		StartRace("TrackA20");

@@ -39,6 +39,8 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static void Tap(string obj, string method, string argument = null) { Assert.Null(Host.Tap(obj, method, argument)); }
+	/// <summary>Taps a button that the game has disabled or hidden: the tap reaches nothing.</summary>
+	protected static void Refused(string obj, string method) { Assert.EndsWith("the button is disabled", Host.Tap(obj, method)); }
 	protected static void Key(KeyCode key) { Assert.Null(Host.Run("key " + key)); }
 	protected static void Wait(float seconds) { Host.Wait(seconds); }
 	protected static T Get<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }

@@ -14,6 +14,7 @@ public class RaceTests : GameTest
 		Tap("Menu", layout);
 		OpenTier("A");
 		StartRace("TrackA0");
+		Wait(0.5f);
 		Tap("SkipIntro", "skipPath");
 		Assert.True(Get<IRDSCarCamera>("Main_Camera").enabled);
 		car = GameObject.Find("GolfV(Clone)");
