@@ -2,16 +2,18 @@ using UnityEngine;
 
 public class CameraMotion : MonoBehaviour
 {
+	Vector3 rest;
 
 	void Start()
 	{
+		rest = transform.localEulerAngles;
 	}
 
 	void Update()
 	{
-		// Wheel rotation times 20 adds to yaw, times 10 to roll, in degrees.
-		transform.localRotation = Quaternion.Euler(transform.localRotation.x, transform.localRotation.y + readWheelRotations.rotation * 20,
-												 transform.localRotation.z + readWheelRotations.rotation * 10
+		// Wheel rotation times 20 adds to the resting yaw, times 10 to the resting roll, in degrees.
+		transform.localRotation = Quaternion.Euler(rest.x, rest.y + readWheelRotations.rotation * 20,
+												 rest.z + readWheelRotations.rotation * 10
 												 );
 	}
 }

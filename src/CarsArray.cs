@@ -143,9 +143,11 @@ public class CarsArray : MonoBehaviour
 		ES2.Save(_carHold,"carHold_"+ noOfCars);
 		ES2.Save(_carHoldText,"carHoldText_"+ noOfCars);
 		noOfCars++; 
-		// The first car ever added becomes the current car, at index 0.
+		// The first car ever added becomes the current car, at index 0, and the car the level
+		// loader races.
 		if (noOfCars == 1) {
 			ES2.Save (0, "CurrentCar");
+			nameOfPrefab = _nameOfPrefab;
 			updateLevelLoadCar();
 		}
 		ES2.Save (noOfCars, "NoOfCars");

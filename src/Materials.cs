@@ -30,7 +30,7 @@ public class Materials : MonoBehaviour
 			// noOfTextures.
 			userColor = Random.Range(1,noOfTextures+1);
 			tempTexture = (Texture) Resources.Load("Colors/" + name +"_C"+ userColor);
-			op[mat].SetTexture("_MainTex",tempTexture);
+			GetComponent<MeshRenderer>().renderer.material.SetTexture("_MainTex",tempTexture);
 
 		}else if ( staticVars.inCarDealer) {
 			userColor = Random.Range(1,noOfTextures+1);

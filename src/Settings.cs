@@ -225,7 +225,7 @@ void Start () {
 	/// </summary>
 	public static long decripteazaL(long nr)
 	{
-		float x = (nr*2f - Q)/(float)Cripteaza;
+		double x = (nr*2.0 - Q)/(double)Cripteaza;
 		long y = ((nr*2) - Q)/Cripteaza;
 		if(x > y)
 			return 0;
@@ -243,7 +243,7 @@ void Start () {
 	
 	public static int decripteaza(int nr)
 	{
-		float x = (nr*2f - Q)/(float)Cripteaza;
+		double x = (nr*2.0 - Q)/(double)Cripteaza;
 		int y = ((nr*2) - Q)/Cripteaza;
 		if(x > y)
 			return 0;

@@ -92,10 +92,10 @@ public class Swipe : MonoBehaviour
     {
 		if (trail != null) {
 
+			Destroy (trail);
 			// Swipes move tiers only on these six tier screens.
 			if (backButton.where == "TierF" || backButton.where == "TierE" || backButton.where == "TierD" || backButton.where == "TierC" || backButton.where == "TierB" || backButton.where == "TierA") {
 
-				Destroy (trail);
 				// The direction is matched by its enum name.
 				if (gesture.swipe.ToString ().Equals ("Right")) {
 					if (tierObj.moveRight ()) {

@@ -31,9 +31,13 @@ public class bodyStyles : MonoBehaviour {
 		checkButton();
 		if(car.carBodyStyle == 0){
 			leftArrow.SetActive(false);
+		}else{
+			leftArrow.SetActive(true);
 		}
 		if(view == parts.Length-1){
 			rightArrow.SetActive(false);
+		}else{
+			rightArrow.SetActive(true);
 		}
 	}
 	

@@ -65,15 +65,15 @@ public class carDealerCars : MonoBehaviour {
 
     public void viewNextCar()
     {
-        // temp keeps the first candidate index, so hitting the end of the list falls back to it
-        // instead of indexing out of range.
+        // temp keeps the first candidate index, so hitting the end of the list falls back to the
+        // car shown before it instead of indexing out of range.
         temp = ++viewCar;
         while (prefabs[viewCar].Equals(string.Empty))
         {
             viewCar++;
             if (viewCar == prefabs.Length)
             {
-                viewCar = temp;
+                viewCar = temp - 1;
                 break;
             }
         }
@@ -85,14 +85,14 @@ public class carDealerCars : MonoBehaviour {
 
     public void viewPreviewsCar()
     {
-        // Mirror of viewNextCar: stepping below index zero falls back to the first candidate.
+        // Mirror of viewNextCar: stepping below index zero falls back to the car shown before.
         temp = --viewCar;
         while (prefabs[viewCar].Equals(string.Empty))
         {
             viewCar--;
             if (viewCar == -1)
             {
-                viewCar = temp;
+                viewCar = temp + 1;
                 break;
             }
         }

@@ -67,8 +67,7 @@ public class everyTrackCarrer : MonoBehaviour {
                 Stars.SetActive(false);
             }
 
-            // Only configureA enables the collider again; B and C leave it as it was when the
-            // track is unlocked.
+            // An unlocked track enables the collider again, as configureB and configureC do.
             buttonCollider.enabled = true;
         }
 	}
@@ -121,6 +120,8 @@ public class everyTrackCarrer : MonoBehaviour {
                 Stars2.SetActive(false);
                 Stars.SetActive(false);
             }
+
+            buttonCollider.enabled = true;
         }
     }
 
@@ -172,6 +173,8 @@ public class everyTrackCarrer : MonoBehaviour {
                 Stars2.SetActive(false);
                 Stars.SetActive(false);
             }
+
+            buttonCollider.enabled = true;
         }   
     }
 }

@@ -52,8 +52,8 @@ public class garageShop : MonoBehaviour
     public GameObject tempCarXX;
     public timeHandler timeHandlerGO;
     /// <summary>
-    /// Price multiplier for the car's tier. openGarageShop raises it to 1.1 for tier B and 1.2 for
-    /// tier A, and leaves it unchanged for any other tier.
+    /// Price multiplier for the car's tier. openGarageShop sets it to 1.1 for tier B, 1.2 for tier
+    /// A and 1 for any other tier.
     /// </summary>
     public float difTier = 1;
 
@@ -65,6 +65,13 @@ public class garageShop : MonoBehaviour
         //Car tier
         if (Cars.carTier.Equals("B")) difTier = 1.1f;
         else if (Cars.carTier.Equals("A")) difTier = 1.2f;
+        else difTier = 1;
+        // The buttons of another car that reached level 5 are turned on again; updateGarageLabels
+        // turns off those of this car's parts at level 5.
+        CmoneyEngine.enabled = CstarsEngine.enabled = true;
+        CmoneyTurbo.enabled = CstarsTurbo.enabled = true;
+        CmoneyBrakes.enabled = CstarsBrakes.enabled = true;
+        CmoneyGearbox.enabled = CstarsGearbox.enabled = true;
         // difTier has to be set before the labels are built, because every price below is scaled
         // by it.
         updateGarageLabels();
@@ -355,7 +362,7 @@ public class garageShop : MonoBehaviour
             weight.color = Color.green;
             weight.text = (Cars.weight - Cars.weight / 50) + "kg";
             if (Settings.digitalUnits == "Imperial")
-                topspeed.text = Mathf.Ceil(ird.GetMaxRPM() / (ird.GetFinalDriveRatio() * ird.GetGearRatios()[ird.GetGearRatios().Length - 1]) * irc.GetIRDSWheels()[0].GetRadius() * 2 * 3.1415926f * 60 / 1000 * 0.6213f) + " mph";
+                topspeed.text = Mathf.Ceil(ird.GetMaxRPM() / ((ird.GetFinalDriveRatio() - (0.05f * (Cars.levelGearboxUpgrade + 1))) * ird.GetGearRatios()[ird.GetGearRatios().Length - 1]) * irc.GetIRDSWheels()[0].GetRadius() * 2 * 3.1415926f * 60 / 1000 * 0.6213f) + " mph";
             else
                 topspeed.text = ((int)(ird.GetMaxRPM() / ((ird.GetFinalDriveRatio() - (0.05 * (Cars.levelGearboxUpgrade + 1))) * ird.GetGearRatios()[ird.GetGearRatios().Length - 1]) * irc.GetIRDSWheels()[0].GetRadius() * 2 * 3.1415926f * 60 / 1000.0)) + " km/h";
         }

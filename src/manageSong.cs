@@ -21,9 +21,8 @@ public class manageSong : MonoBehaviour {
 			Manager = GameObject.Find("[MUSIC]").GetComponent<musicManager>();
 			// The clip length is truncated before adding 1, e.g. 183.7 s becomes a 184 s delay.
 			InvokeRepeating("NextTrack" , (int)audio.clip.length+1 , 2);
-			// The in-game volume is set on this object's own source, not on the camera source that
-			// plays the clip.
-			audio.volume = ES2.Load<float>("GameMusic");
+			// The in-game volume is set on the camera source that plays the clip.
+			camera.volume = ES2.Load<float>("GameMusic");
 		}
 	}
 	
@@ -39,6 +38,6 @@ public class manageSong : MonoBehaviour {
 	}
 	public void changeVolume(float newVolume)
 	{
-		audio.volume = newVolume;
+		camera.volume = newVolume;
 	}
 }

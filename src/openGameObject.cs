@@ -75,38 +75,38 @@ public class openGameObject : MonoBehaviour
 	void closeDealer1()
 	{
 		carDealer.SetActive(false);
-		// CancelInvoke with no name stops every pending invoke on this component, including closes
-		// of other panels started in the same 0.3 s window.
-		CancelInvoke();
+		// Only this close's own repeat is cancelled, so closes of other panels started in the same
+		// 0.3 s window still run.
+		CancelInvoke("closeDealer1");
 	}
 	void closeGarage1()
 	{
 		carGarage.SetActive(false);
-		CancelInvoke();
+		CancelInvoke("closeGarage1");
 	}
 	void closeCarrer1()
 	{
 		Carrer.SetActive(false);
-		CancelInvoke();
+		CancelInvoke("closeCarrer1");
 	}
 	void closeOptions1()
 	{
 		Options.SetActive(false);
-		CancelInvoke();
+		CancelInvoke("closeOptions1");
 	}
 	void closeFront1()
 	{
 		Front.SetActive(false);
-		CancelInvoke();
+		CancelInvoke("closeFront1");
 	}
     void closeFill1()
     {
         Fill.SetActive(false);
-        CancelInvoke();
+        CancelInvoke("closeFill1");
     }
     void closeStars1()
     {
         Stars.SetActive(false);
-        CancelInvoke();
+        CancelInvoke("closeStars1");
     }
 }

@@ -32,9 +32,8 @@ public class readWheelRotations : MonoBehaviour
                 }
                 else
                     rotation = 0.0f;
-                // The x and y passed are quaternion components of the world rotation, not Euler
-                // angles, so only the Z roll follows the tilt.
-                camera.transform.localEulerAngles = new Vector3(camera.transform.rotation.x, camera.transform.rotation.y, rotation);
+                // Pitch and yaw stay as they are; only the Z roll follows the tilt.
+                camera.transform.localEulerAngles = new Vector3(camera.transform.localEulerAngles.x, camera.transform.localEulerAngles.y, rotation);
             }
         }
     }

@@ -246,9 +246,9 @@ public class scene_controller : MonoBehaviour
 			level = Settings.decripteaza(UserProfile.level);
 			UserProfile.bani = Settings.cripteazaL(Settings.decripteazaL(UserProfile.bani)+money);
 			UserProfile.levelCurrent = Settings.cripteaza(Settings.decripteaza(UserProfile.levelCurrent)+xp);
-			// Each passed threshold carries the overflow forward, raises the next threshold by 25%
+			// Each threshold reached carries the overflow forward, raises the next threshold by 25%
 			// and grants a level and a star. For example, 130 xp against 100 leaves 30 toward 125.
-			while(Settings.decripteaza(UserProfile.levelCurrent) > Settings.decripteaza(UserProfile.levelEnd))
+			while(Settings.decripteaza(UserProfile.levelCurrent) >= Settings.decripteaza(UserProfile.levelEnd))
 			{
 				staticVars.levelsPassed++;
 			UserProfile.levelStart= Settings.cripteaza(0);
@@ -298,8 +298,8 @@ public class scene_controller : MonoBehaviour
 		xp--;
 		xpLast++;
 		// When the counter runs out the scene advances: after 3 s if a level was gained, otherwise
-		// after 0.5 s. With xp at 0 or below from the start this check never matches.
-		if(xp == 0)
+		// after 0.5 s.
+		if(xp <= 0)
 		{
 			nextLevelScale.enabled = false;
 			CancelInvoke("addXP");

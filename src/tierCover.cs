@@ -79,6 +79,7 @@ public class tierCover : MonoBehaviour {
 				scaleB.Play();
 				scaleA.Play();
 				black2A.SetActive(false);
+				black2B.SetActive(true);
 				// Same level gate as for C, here with minLevelNeeded.B and boxB.
 				if(Settings.decripteaza(UserProfile.level) < minLevelNeeded.B){
 						black2B.SetActive(false);

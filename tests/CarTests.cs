@@ -16,6 +16,7 @@ public class CarTests : GameTest
 		Tap("Dealer", "buyWithMoney");
 		Assert.Equal(38000, Money);
 		Assert.Equal("GolfV", ES2.Load<string>("CarNameOfPrefab_0"));
+		Assert.Equal("GolfV", Get<IRDSLevelLoadVariables>("LevelLoad").selectedCar);
 		Assert.True(ES2.Load<int>("carHold_0") <= Settings.time());
 		Assert.Equal("10", ES2.Load<string>("carBodys_0"));
 		Tap("Dealer", "viewNextCar");
@@ -59,6 +60,18 @@ public class CarTests : GameTest
 		Assert.Equal(85, Stars);
 		Assert.Equal(0, ES2.Load<int>("carHold_0"));
 		Assert.Equal("MaisnaCumparata1", backButton.where);
+
+		// Only empty slots beyond the car shown, at either end: the arrow stays on that car.
+		carDealerCars dealer = Get<carDealerCars>("Dealer");
+		dealer.prefabs = new[] { "", "GolfV", "GolfVI", "" };
+		Tap("Dealer", "viewNextCar");
+		Tap("Dealer", "viewNextCar");
+		Tap("Dealer", "viewNextCar");
+		Assert.Equal(2, dealer.viewCar);
+		Tap("Dealer", "viewPreviewsCar");
+		Tap("Dealer", "viewPreviewsCar");
+		Assert.Equal(1, dealer.viewCar);
+		Assert.Equal("12,000", Text("UIpricemoney"));
 	}
 
 	[Fact]
@@ -213,6 +226,32 @@ public class CarTests : GameTest
 	}
 
 	[Fact]
+	public void TheShopOpensForTheNextCarWithItsOwnTierPricesAndButtons()
+	{
+		Profile(1000, 200);
+		Launch();
+		OpenDealer();
+		Tap("Dealer", "buyWithStars");
+		while (Text("UItier") != "C") Tap("Dealer", "viewNextCar");
+		Tap("Dealer", "buyWithStars");
+		Key(KeyCode.Escape);
+		Key(KeyCode.Escape);
+		Wait(0.5f);
+		ES2.Save(5, "levelEngineUpgrade_0");
+		OpenGarage();
+		Tap("Upgrade", "openGarageShop");
+		Tap("Menu", "escUpgrade");
+		Refused("Upgrade", "upgradeEngineWithStars");
+		Key(KeyCode.Escape);
+		Tap("Cars", "viewNextCar");
+		Tap("Upgrade", "openGarageShop");
+		Tap("Menu", "escUpgrade");
+		Assert.Equal("$ 4950", Text("moneyEngine"));
+		Tap("Upgrade", "upgradeEngineWithStars");
+		Assert.Equal(1, ES2.Load<int>("levelEngineUpgrade_1"));
+	}
+
+	[Fact]
 	public void ARepaintIsSavedForTheCarAndItsTextureApplied()
 	{
 		MenuWithCars();
@@ -250,6 +289,9 @@ public class CarTests : GameTest
 
 		Tap("Cars", "viewPreviewsCar");
 		Assert.Equal("10", Get<CarsArray>("Cars").carBodys);
+		Tap("Restyle", "catchParts");
+		Tap("Restyle", "nextBody");
+		Assert.Equal("BUY - 3", Text("buttonText"));
 		Launch();
 		OpenGarage();
 		Tap("Cars", "viewNextCar");

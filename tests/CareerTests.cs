@@ -39,6 +39,7 @@ public class CareerTests : GameTest
 		Tap("Career", "goToTierB");
 		Tap("Career", "checkBLevelLabel");
 		Assert.True(Get<tierCover>("Career").boxB.enabled);
+		Assert.True(Get<tierCover>("Career").black2B.activeSelf);
 		Assert.False(Get<minLevelNeeded>("Career").lB.enabled);
 	}
 
@@ -72,6 +73,17 @@ public class CareerTests : GameTest
 		int moves = 0;
 		while (Get<tier>("Tracks").moveLeft()) moves++;
 		Assert.Equal(29, moves);
+
+		// A tier B track seen locked, then unlocked as a won race does, takes a touch again.
+		ES2.Save(Settings.cripteaza(30), "Level");
+		Launch();
+		OpenTier("B");
+		Tap("Tracks", "moveLeft");
+		Assert.False(Get<everyTrackCarrer>("TrackB1").buttonCollider.enabled);
+		tier.tierBstars[1] = 0;
+		Tap("Tracks", "moveRight");
+		Tap("Tracks", "moveLeft");
+		Assert.True(Get<everyTrackCarrer>("TrackB1").buttonCollider.enabled);
 	}
 
 	[Fact]
@@ -237,6 +249,16 @@ public class CareerTests : GameTest
 		Assert.Equal("$500", Text("UImoney"));
 		Assert.Equal("+50xp", Text("UIxp"));
 		Assert.Equal(3, ES2.LoadArray<int>("tierAstars")[0]);
+		Wait(6);
+
+		// A reward that comes to no xp still ends in the menu.
+		ES2.Save(0, "lastTierA");
+		OpenTier("A");
+		Get<startRace>("TrackA0").xp = 2;
+		StartRace("TrackA0");
+		Finish(4);
+		Wait(2);
+		Assert.Equal("Meniu", Engine.LoadedScene);
 	}
 
 	[Fact]

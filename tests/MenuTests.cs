@@ -61,11 +61,11 @@ public class MenuTests : GameTest
 	[Fact]
 	public void ACorruptedValueShowsZeroAndTheRingShowsTheLevelFilled()
 	{
-		Profile(12345);
+		Profile(255532);
 		ES2.Save(533, "Stars");
 		ES2.Save(Settings.cripteaza(50), "LevelCurrent");
 		Launch();
-		Assert.Equal("12,345", Text("UIBani"));
+		Assert.Equal("255,532", Text("UIBani"));
 		Assert.Equal("0", Text("UIStars"));
 		Assert.Equal(180, Get<BuildCircleMesh>("LevelCircle").startAngle, 3);
 	}
@@ -148,7 +148,7 @@ public class MenuTests : GameTest
 		AudioSource camera = Get<AudioSource>("Main_Camera");
 		Assert.True(camera.isPlaying);
 		manageSong song = Object.FindObjectOfType<manageSong>();
-		Assert.Equal(0.30f, song.GetComponent<AudioSource>().volume);
+		Assert.Equal(0.30f, camera.volume);
 		string previous = camera.clip.name;
 		for (int i = 0; i < 20; i++)
 		{

@@ -86,6 +86,8 @@ public class RaceTests : GameTest
 		Wait(Host.Step);
 		Assert.Equal(0.13f, readWheelRotations.rotation);
 		Assert.Equal(0.13f, GameObject.Find("IRDSManager/Main_Camera").transform.localEulerAngles.z, 2);
+		Wait(0.2f);
+		Assert.Equal(2.6f, Get<Transform>("Interior Close").localEulerAngles.y, 3);
 	}
 
 	[Fact]
