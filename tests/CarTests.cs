@@ -3,7 +3,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 7-12: dealer, garage, upgrades, repaint, restyle, fuel.</summary>
+/// <summary>The cars: dealer, garage, upgrades, repaint, restyle, fuel.</summary>
 public class CarTests : GameTest
 {
 	[Fact]

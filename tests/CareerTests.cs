@@ -3,7 +3,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13-17: tiers, track list, starting a race, race set-up, finish and rewards.</summary>
+/// <summary>The career: tiers, track list, starting a race, race set-up, finish and rewards.</summary>
 public class CareerTests : GameTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-6: loading, profile, options, back navigation, music, deleting the save.</summary>
+/// <summary>The menu: loading, profile, options, back navigation, music, deleting the save.</summary>
 public class MenuTests : GameTest
 {
 	[Fact]

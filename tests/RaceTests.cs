@@ -2,7 +2,7 @@ using Example;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 18-21: pause, the race's HUD, MeshMerger and the small helpers.</summary>
+/// <summary>The race: pause, the race's HUD, MeshMerger and the small helpers.</summary>
 public class RaceTests : GameTest
 {
 	GameObject car;
