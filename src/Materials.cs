@@ -39,7 +39,7 @@ public class Materials : MonoBehaviour
 			materialColor.SetTexture("_MainTex",tempTexture);
 		}else{
 				if (ES2.Exists ("carColor_" + CarsArray.currentGarageViewCar)) {
-			userColor = userColor = ES2.Load<int> ("carColor_" + CarsArray.currentGarageViewCar);
+			userColor = ES2.Load<int> ("carColor_" + CarsArray.currentGarageViewCar);
 				}else{
 					userColor = 7;
 				}
@@ -59,7 +59,6 @@ public class Materials : MonoBehaviour
 			{
 				x = 0;
 				refresh = false;
-				x = 0;
 			}
 		}
 	}

@@ -259,8 +259,7 @@ void Start () {
 		DateTime d1 = DateTime.Now;
 		DateTime d2 = new DateTime(1970,1,1,0,0,0,0);
 		TimeSpan span = d1-d2;
-		int unixTime = (int)span.TotalSeconds;
-		return unixTime;
+		return (int)span.TotalSeconds;
 	}
 
 	/// <summary>

@@ -138,10 +138,9 @@ public class backButton : MonoBehaviour {
 			}
 			else if (where == "Carrer"){
 				// Leaving the career screen resets all tier click counters to zero.
-				int i = 0;
-				numberTierClicks.c = i;
-				numberTierClicks.b = i;
-				numberTierClicks.a = i;
+				numberTierClicks.c = 0;
+				numberTierClicks.b = 0;
+				numberTierClicks.a = 0;
 				twPos[1].PlayReverse();
 				twPos[0].PlayReverse();
 				where = "Front";

@@ -100,7 +100,7 @@ public class bodyStyles : MonoBehaviour {
 				for(int i = 0 ; i<parts.Length;i++){
 					car.carBodys = car.carBodys + parts[i].ToString();
 				}
-				ES2.Save(car.carBodys.ToString(),"carBodys_"+CarsArray.currentGarageViewCar);
+				ES2.Save(car.carBodys,"carBodys_"+CarsArray.currentGarageViewCar);
 			}
 		}
 		checkButton();

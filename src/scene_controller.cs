@@ -74,7 +74,7 @@ public class scene_controller : MonoBehaviour
 			xp=startRace._xp;
 			money=startRace._money;
 			
-			int carNo=(int)ES2.Load<int> ("CurrentCar");
+			int carNo=ES2.Load<int> ("CurrentCar");
 			// The player's car is found by its prefab name plus "(Clone)", so it must have been
 			// instantiated under that name.
 			GameObject x=GameObject.Find(ES2.Load<string> ("CarNameOfPrefab_" + carNo)+"(Clone)");
@@ -82,18 +82,18 @@ public class scene_controller : MonoBehaviour
 			IRDSDrivetrain dt=x.GetComponent<IRDSDrivetrain>();
 			// Applies the saved per-car upgrades to the drivetrain, wheels and mass; every key
 			// must exist for this car number.
-			dt.SetMaxPower((float)ES2.Load<int> ("CarPower_"+carNo));
-			dt.SetPowerRPM((float)ES2.Load<int> ("CarPowerRPM_"+carNo));
-			dt.SetMaxTorque((float)ES2.Load<int> ("CarTorque_"+carNo));
-			dt.SetTorqueRPM((float)ES2.Load<int> ("CarTorqueRPM_"+carNo));
-			dt.SetTurboPSI((float)ES2.Load<float> ("CarTurbo_"+carNo));
-			dt.SetTurboRPM((float)ES2.Load<int> ("CarTurboRPM_"+carNo));
-			dt.SetFinalDriveRatio((float)ES2.Load<float> ("CarFinalDriveRatio_"+carNo));
-			cci.Y=(float)ES2.Load<float> ("CarSpeedShift_"+carNo);
+			dt.SetMaxPower(ES2.Load<int> ("CarPower_"+carNo));
+			dt.SetPowerRPM(ES2.Load<int> ("CarPowerRPM_"+carNo));
+			dt.SetMaxTorque(ES2.Load<int> ("CarTorque_"+carNo));
+			dt.SetTorqueRPM(ES2.Load<int> ("CarTorqueRPM_"+carNo));
+			dt.SetTurboPSI(ES2.Load<float> ("CarTurbo_"+carNo));
+			dt.SetTurboRPM(ES2.Load<int> ("CarTurboRPM_"+carNo));
+			dt.SetFinalDriveRatio(ES2.Load<float> ("CarFinalDriveRatio_"+carNo));
+			cci.Y=ES2.Load<float> ("CarSpeedShift_"+carNo);
 			// Wheel 0 takes the rear brake values and wheel 1 the front.
-			cci.GetIRDSWheels()[0].SetBrakeFrictionTorque((float)ES2.Load<int> ("CarRearBrake_"+carNo));
-			cci.GetIRDSWheels()[1].SetBrakeFrictionTorque((float)ES2.Load<int> ("CarFrontBrake_"+carNo));
-			cci.GetIRDSWheels()[0].SetHandBrakeFrictionTorque((float)ES2.Load<int> ("CarHandBrake_"+carNo));
+			cci.GetIRDSWheels()[0].SetBrakeFrictionTorque(ES2.Load<int> ("CarRearBrake_"+carNo));
+			cci.GetIRDSWheels()[1].SetBrakeFrictionTorque(ES2.Load<int> ("CarFrontBrake_"+carNo));
+			cci.GetIRDSWheels()[0].SetHandBrakeFrictionTorque(ES2.Load<int> ("CarHandBrake_"+carNo));
 			x.GetComponent<Rigidbody>().mass=ES2.Load<int> ("CarWeight_"+carNo);
 			
 			carBodyStyle YY = FindObjectOfType<carBodyStyle>();

@@ -17,6 +17,6 @@ public class updateTweenPosRot : MonoBehaviour {
 				// Copies the current position and rotation into the tweens' start values every
 				// frame, so a tween played later starts from where the object is then.
 				tweenPos.from = transf.position;
-				tweenRot.from = new Vector3(transf.eulerAngles.x, transf.eulerAngles.y, transf.eulerAngles.z);
+				tweenRot.from = transf.eulerAngles;
 		}
 }
