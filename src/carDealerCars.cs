@@ -136,7 +136,7 @@ public class carDealerCars : MonoBehaviour {
         UItorque.text = ((int)tempDrivetrain.GetMaxTorque()).ToString() + " Nm";
         // Top speed = max RPM / (final drive * top gear) * wheel circumference * 60 / 1000; 7000 /
         // (3.5 * 0.8) = 2500 wheel rpm, times 2π*0.33 m, times 60/1000 gives 311 km/h.
-        UItopspeed.text = (Mathf.Ceil((tempDrivetrain.GetMaxRPM() / (tempDrivetrain.GetFinalDriveRatio() * tempDrivetrain.GetGearRatios()[tempDrivetrain.GetGearRatios().Length - 1])) * tempCarControl.GetIRDSWheels()[0].GetRadius() * 2f * 3.1415926535f * 60f / 1000f)).ToString() + " km/h";
+        UItopspeed.text = (Mathf.Ceil((tempDrivetrain.GetMaxRPM() / (tempDrivetrain.GetFinalDriveRatio() * tempDrivetrain.GetGearRatios()[tempDrivetrain.GetGearRatios().Length - 1])) * tempCarControl.GetIRDSWheels()[0].GetRadius() * 2f * Mathf.PI * 60f / 1000f)).ToString() + " km/h";
         UIWeight.text = ((int)tempCar.GetComponent<Rigidbody>().mass).ToString() + " kg";
         UItier.text = tempCarDet.tier;
         UIpricemoney.text = tempCarDet.moneyPrice.ToString("N0");
