@@ -321,10 +321,10 @@ public class CarsArray : MonoBehaviour
 		CancelInvoke ("freezePosToo");
 	}
 
-	public static void deleteAllDataSaved (string test)
+	public static void deleteAllDataSaved (string confirmation)
 	{
 		// Runs only when it is passed the exact confirmation phrase.
-		if (test.Equals ("Yes I want")) {
+		if (confirmation.Equals ("Yes I want")) {
 			ES2.Delete ("Bani");
 			ES2.Delete ("Stars");
 			ES2.Delete ("LevelStart");

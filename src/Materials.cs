@@ -13,7 +13,7 @@ public class Materials : MonoBehaviour
 	public bool oponent;
 	public bool demoScene;
 	public static int dealerColor;
-	private int x;
+	private int refreshFrames;
 	private int userColor = 99;
 
 	/// <summary>
@@ -53,11 +53,11 @@ public class Materials : MonoBehaviour
 		// Re-applies the colour for about 26 frames after refreshMats, so cars spawned shortly
 		// after the refresh also pick it up.
 		if (refresh) {
-			x++;
+			refreshFrames++;
 			Start ();
-			if(x>25)
+			if(refreshFrames>25)
 			{
-				x = 0;
+				refreshFrames = 0;
 				refresh = false;
 			}
 		}

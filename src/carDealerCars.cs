@@ -45,7 +45,7 @@ public class carDealerCars : MonoBehaviour {
     public CarsArray car;
     public UserProfile userProf;
 
-    int temp;
+    int firstCandidate;
     GameObject tempCar;
 
     public openGameObject openGO;
@@ -65,15 +65,15 @@ public class carDealerCars : MonoBehaviour {
 
     public void viewNextCar()
     {
-        // temp keeps the first candidate index, so hitting the end of the list falls back to the
-        // car shown before it instead of indexing out of range.
-        temp = ++viewCar;
+        // firstCandidate keeps the first candidate index, so hitting the end of the list falls
+        // back to the car shown before it instead of indexing out of range.
+        firstCandidate = ++viewCar;
         while (prefabs[viewCar].Equals(string.Empty))
         {
             viewCar++;
             if (viewCar == prefabs.Length)
             {
-                viewCar = temp - 1;
+                viewCar = firstCandidate - 1;
                 break;
             }
         }
@@ -86,13 +86,13 @@ public class carDealerCars : MonoBehaviour {
     public void viewPreviewsCar()
     {
         // Mirror of viewNextCar: stepping below index zero falls back to the car shown before.
-        temp = --viewCar;
+        firstCandidate = --viewCar;
         while (prefabs[viewCar].Equals(string.Empty))
         {
             viewCar--;
             if (viewCar == -1)
             {
-                viewCar = temp + 1;
+                viewCar = firstCandidate + 1;
                 break;
             }
         }

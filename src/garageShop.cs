@@ -41,14 +41,14 @@ public class garageShop : MonoBehaviour
     public TweenAlpha MoneyAlert;
     public TweenAlpha StarsAlert;
     public UserProfile userProfile;
-    private int parseMoneyEngine;
-    private int parseMoneyTurbo;
-    private int parseMoneyBrakes;
-    private int parseMoneyGearbox;
-    private int parseStarsEngine;
-    private int parseStarsTurbo;
-    private int parseStarsBrakes;
-    private int parseStarsGearbox;
+    private int priceMoneyEngine;
+    private int priceMoneyTurbo;
+    private int priceMoneyBrakes;
+    private int priceMoneyGearbox;
+    private int priceStarsEngine;
+    private int priceStarsTurbo;
+    private int priceStarsBrakes;
+    private int priceStarsGearbox;
     public GameObject tempCarXX;
     public timeHandler timeHandlerGO;
     /// <summary>
@@ -78,8 +78,8 @@ public class garageShop : MonoBehaviour
     }
     #region UpdateGarageWindow
     /// <summary>
-    /// Rebuilds the level, price and wait labels and caches the prices in the parse* fields. The
-    /// upgrade methods charge the cached parse* values, so this must run before any purchase and
+    /// Rebuilds the level, price and wait labels and caches the prices in the price* fields. The
+    /// upgrade methods charge the cached price* values, so this must run before any purchase and
     /// after each one.
     /// </summary>
     public void updateGarageLabels()
@@ -99,8 +99,8 @@ public class garageShop : MonoBehaviour
             // Star prices are rounded up rather than truncated. For example, 50 * 0.08 * 1.2 = 4.8
             // shows as 5.
             starsEngine.text = Mathf.Ceil(Cars.carPriceStars * 0.08f * difTier).ToString();
-            parseMoneyEngine = (int)(Cars.carPriceMoney * 0.055 * difTier);
-            parseStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.08f * difTier);
+            priceMoneyEngine = (int)(Cars.carPriceMoney * 0.055 * difTier);
+            priceStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.08f * difTier);
         }
         else if (Cars.levelEngineUpgrade == 1)
         {
@@ -109,35 +109,35 @@ public class garageShop : MonoBehaviour
             // plus 1, shows "~10 min". Level 0 shows no wait because 0 * t - 1 is negative.
             moneyEngine.text = "$ " + (int)(Cars.carPriceMoney * 0.120 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelEngineUpgrade - 1) / 60 + 1) + " min";
             starsEngine.text = Mathf.Ceil(Cars.carPriceStars * 0.16f * difTier).ToString();
-            parseMoneyEngine = (int)(Cars.carPriceMoney * 0.12 * difTier);
-            parseStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.16f * difTier);
+            priceMoneyEngine = (int)(Cars.carPriceMoney * 0.12 * difTier);
+            priceStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.16f * difTier);
         }
         else if (Cars.levelEngineUpgrade == 2)
         {
             moneyEngine.text = "$ " + (int)(Cars.carPriceMoney * 0.220 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelEngineUpgrade - 1) / 60 + 1) + " min";
             starsEngine.text = Mathf.Ceil(Cars.carPriceStars * 0.25f * difTier).ToString();
-            parseMoneyEngine = (int)(Cars.carPriceMoney * 0.22 * difTier);
-            parseStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.25f * difTier);
+            priceMoneyEngine = (int)(Cars.carPriceMoney * 0.22 * difTier);
+            priceStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.25f * difTier);
         }
         else if (Cars.levelEngineUpgrade == 3)
         {
             moneyEngine.text = "$ " + (int)(Cars.carPriceMoney * 0.370 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelEngineUpgrade - 1) / 60 + 1) + " min";
             starsEngine.text = Mathf.Ceil(Cars.carPriceStars * 0.36f * difTier).ToString();
-            parseMoneyEngine = (int)(Cars.carPriceMoney * 0.37 * difTier);
-            parseStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.36f * difTier);
+            priceMoneyEngine = (int)(Cars.carPriceMoney * 0.37 * difTier);
+            priceStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.36f * difTier);
         }
         else if (Cars.levelEngineUpgrade == 4)
         {
             moneyEngine.text = "$ " + (int)(Cars.carPriceMoney * 0.690 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelEngineUpgrade - 1) / 60 + 1) + " min";
             starsEngine.text = Mathf.Ceil(Cars.carPriceStars * 0.28f * difTier).ToString();
-            parseMoneyEngine = (int)(Cars.carPriceMoney * 0.69 * difTier);
-            parseStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.28f * difTier);
+            priceMoneyEngine = (int)(Cars.carPriceMoney * 0.69 * difTier);
+            priceStarsEngine = (int)Mathf.Ceil(Cars.carPriceStars * 0.28f * difTier);
         }
         else if (Cars.levelEngineUpgrade == 5)
         {
             // At level 5 the part is maxed. Disabling the colliders is the only thing that stops
             // further purchases, because the upgrade methods never check the level themselves. The
-            // parse* fields keep their last values.
+            // price* fields keep their last values.
             moneyEngine.text = "- - -";
             starsEngine.text = "- -";
             CmoneyEngine.enabled = false;
@@ -150,36 +150,36 @@ public class garageShop : MonoBehaviour
         {
             moneyTurbo.text = "$ " + (int)(Cars.carPriceMoney * 0.070 * difTier);
             starsTurbo.text = Mathf.Ceil(Cars.carPriceStars * 0.10f * difTier).ToString();
-            parseMoneyTurbo = (int)(Cars.carPriceMoney * 0.07 * difTier);
-            parseStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.1f * difTier);
+            priceMoneyTurbo = (int)(Cars.carPriceMoney * 0.07 * difTier);
+            priceStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.1f * difTier);
         }
         else if (Cars.levelTurboUpgrade == 1)
         {
             moneyTurbo.text = "$ " + (int)(Cars.carPriceMoney * 0.150 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelTurboUpgrade - 1) / 60 + 1) + " min";
             starsTurbo.text = Mathf.Ceil(Cars.carPriceStars * 0.19f * difTier).ToString();
-            parseMoneyTurbo = (int)(Cars.carPriceMoney * 0.15 * difTier);
-            parseStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.19f * difTier);
+            priceMoneyTurbo = (int)(Cars.carPriceMoney * 0.15 * difTier);
+            priceStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.19f * difTier);
         }
         else if (Cars.levelTurboUpgrade == 2)
         {
             moneyTurbo.text = "$ " + (int)(Cars.carPriceMoney * 0.270 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelTurboUpgrade - 1) / 60 + 1) + " min";
             starsTurbo.text = Mathf.Ceil(Cars.carPriceStars * 0.29f * difTier).ToString();
-            parseMoneyTurbo = (int)(Cars.carPriceMoney * 0.27 * difTier);
-            parseStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.29f * difTier);
+            priceMoneyTurbo = (int)(Cars.carPriceMoney * 0.27 * difTier);
+            priceStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.29f * difTier);
         }
         else if (Cars.levelTurboUpgrade == 3)
         {
             moneyTurbo.text = "$ " + (int)(Cars.carPriceMoney * 0.400 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelTurboUpgrade - 1) / 60 + 1) + " min";
             starsTurbo.text = Mathf.Ceil(Cars.carPriceStars * 0.40f * difTier).ToString();
-            parseMoneyTurbo = (int)(Cars.carPriceMoney * 0.4 * difTier);
-            parseStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.4f * difTier);
+            priceMoneyTurbo = (int)(Cars.carPriceMoney * 0.4 * difTier);
+            priceStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.4f * difTier);
         }
         else if (Cars.levelTurboUpgrade == 4)
         {
             moneyTurbo.text = "$ " + (int)(Cars.carPriceMoney * 0.790 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelTurboUpgrade - 1) / 60 + 1) + " min";
             starsTurbo.text = Mathf.Ceil(Cars.carPriceStars * 0.32f * difTier).ToString();
-            parseMoneyTurbo = (int)(Cars.carPriceMoney * 0.79 * difTier);
-            parseStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.32f * difTier);
+            priceMoneyTurbo = (int)(Cars.carPriceMoney * 0.79 * difTier);
+            priceStarsTurbo = (int)Mathf.Ceil(Cars.carPriceStars * 0.32f * difTier);
         }
         else if (Cars.levelTurboUpgrade == 5)
         {
@@ -195,36 +195,36 @@ public class garageShop : MonoBehaviour
         {
             moneyBrakes.text = "$ " + (int)(Cars.carPriceMoney * 0.050 * difTier);
             starsBrakes.text = Mathf.Ceil(Cars.carPriceStars * 0.06f * difTier).ToString();
-            parseMoneyBrakes = (int)(Cars.carPriceMoney * 0.05 * difTier);
-            parseStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.06f * difTier);
+            priceMoneyBrakes = (int)(Cars.carPriceMoney * 0.05 * difTier);
+            priceStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.06f * difTier);
         }
         else if (Cars.levelBrakesUpgrade == 1)
         {
             moneyBrakes.text = "$ " + (int)(Cars.carPriceMoney * 0.111 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelBrakesUpgrade - 1) / 60 + 1) + " min";
             starsBrakes.text = Mathf.Ceil(Cars.carPriceStars * 0.12f * difTier).ToString();
-            parseMoneyBrakes = (int)(Cars.carPriceMoney * 0.111 * difTier);
-            parseStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.12f * difTier);
+            priceMoneyBrakes = (int)(Cars.carPriceMoney * 0.111 * difTier);
+            priceStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.12f * difTier);
         }
         else if (Cars.levelBrakesUpgrade == 2)
         {
             moneyBrakes.text = "$ " + (int)(Cars.carPriceMoney * 0.190 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelBrakesUpgrade - 1) / 60 + 1) + " min";
             starsBrakes.text = Mathf.Ceil(Cars.carPriceStars * 0.20f * difTier).ToString();
-            parseMoneyBrakes = (int)(Cars.carPriceMoney * 0.19 * difTier);
-            parseStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.20f * difTier);
+            priceMoneyBrakes = (int)(Cars.carPriceMoney * 0.19 * difTier);
+            priceStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.20f * difTier);
         }
         else if (Cars.levelBrakesUpgrade == 3)
         {
             moneyBrakes.text = "$ " + (int)(Cars.carPriceMoney * 0.321 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelBrakesUpgrade - 1) / 60 + 1) + " min";
             starsBrakes.text = Mathf.Ceil(Cars.carPriceStars * 0.28f * difTier).ToString();
-            parseMoneyBrakes = (int)(Cars.carPriceMoney * 0.321 * difTier);
-            parseStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.28f * difTier);
+            priceMoneyBrakes = (int)(Cars.carPriceMoney * 0.321 * difTier);
+            priceStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.28f * difTier);
         }
         else if (Cars.levelBrakesUpgrade == 4)
         {
             moneyBrakes.text = "$ " + (int)(Cars.carPriceMoney * 0.650 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelBrakesUpgrade - 1) / 60 + 1) + " min";
             starsBrakes.text = Mathf.Ceil(Cars.carPriceStars * 0.24f * difTier).ToString();
-            parseMoneyBrakes = (int)(Cars.carPriceMoney * 0.650 * difTier);
-            parseStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.24f * difTier);
+            priceMoneyBrakes = (int)(Cars.carPriceMoney * 0.650 * difTier);
+            priceStarsBrakes = (int)Mathf.Ceil(Cars.carPriceStars * 0.24f * difTier);
         }
         else if (Cars.levelBrakesUpgrade == 5)
         {
@@ -240,38 +240,38 @@ public class garageShop : MonoBehaviour
         {
             moneyGearbox.text = "$ " + (int)(Cars.carPriceMoney * 0.060 * difTier);
             starsGearbox.text = Mathf.Ceil(Cars.carPriceStars * 0.09f * difTier).ToString();
-            parseMoneyGearbox = (int)(Cars.carPriceMoney * 0.06 * difTier);
-            parseStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.09f * difTier);
+            priceMoneyGearbox = (int)(Cars.carPriceMoney * 0.06 * difTier);
+            priceStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.09f * difTier);
         }
         else if (Cars.levelGearboxUpgrade == 1)
         {
             moneyGearbox.text = "$ " + (int)(Cars.carPriceMoney * 0.139 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelGearboxUpgrade - 1) / 60 + 1) + " min";
             starsGearbox.text = Mathf.Ceil(Cars.carPriceStars * 0.17f * difTier).ToString();
-            parseMoneyGearbox = (int)(Cars.carPriceMoney * 0.139 * difTier);
-            parseStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.17f * difTier);
+            priceMoneyGearbox = (int)(Cars.carPriceMoney * 0.139 * difTier);
+            priceStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.17f * difTier);
         }
         else if (Cars.levelGearboxUpgrade == 2)
         {
             print((int)(Cars.carPriceMoney * 0.258 * difTier));
             moneyGearbox.text = "$ " + (int)(Cars.carPriceMoney * 0.258 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelGearboxUpgrade - 1) / 60 + 1) + " min";
             starsGearbox.text = Mathf.Ceil(Cars.carPriceStars * 0.252f * difTier).ToString();
-            parseMoneyGearbox = (int)(Cars.carPriceMoney * 0.258 * difTier);
-            parseStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.252f * difTier);
+            priceMoneyGearbox = (int)(Cars.carPriceMoney * 0.258 * difTier);
+            priceStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.252f * difTier);
         }
         else if (Cars.levelGearboxUpgrade == 3)
         {
             print((int)(Cars.carPriceMoney * 0.258 * difTier));
             moneyGearbox.text = "$ " + (int)(Cars.carPriceMoney * 0.388 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelGearboxUpgrade - 1) / 60 + 1) + " min";
             starsGearbox.text = Mathf.Ceil(Cars.carPriceStars * 0.35f * difTier).ToString();
-            parseMoneyGearbox = (int)(Cars.carPriceMoney * 0.388 * difTier);
-            parseStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.35f * difTier);
+            priceMoneyGearbox = (int)(Cars.carPriceMoney * 0.388 * difTier);
+            priceStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.35f * difTier);
         }
         else if (Cars.levelGearboxUpgrade == 4)
         {
             moneyGearbox.text = "$ " + (int)(Cars.carPriceMoney * 0.670 * difTier) + "\n ~" + Mathf.Ceil((timeToWait() * Cars.levelGearboxUpgrade - 1) / 60 + 1) + " min";
             starsGearbox.text = Mathf.Ceil(Cars.carPriceStars * 0.27f * difTier).ToString();
-            parseMoneyGearbox = (int)(Cars.carPriceMoney * 0.67 * difTier);
-            parseStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.27f * difTier);
+            priceMoneyGearbox = (int)(Cars.carPriceMoney * 0.67 * difTier);
+            priceStarsGearbox = (int)Mathf.Ceil(Cars.carPriceStars * 0.27f * difTier);
         }
         else if (Cars.levelGearboxUpgrade == 5)
         {
@@ -375,7 +375,7 @@ public class garageShop : MonoBehaviour
     /// </summary>
     public void upgradeEngineWithMoney()
     {
-        if (Settings.decripteazaL(UserProfile.bani) < parseMoneyEngine)
+        if (Settings.decripteazaL(UserProfile.bani) < priceMoneyEngine)
         {
             MoneyAlert.enabled = true;
             MoneyAlert.PlayForward();
@@ -405,7 +405,7 @@ public class garageShop : MonoBehaviour
             engineLevel.text = Cars.levelEngineUpgrade.ToString();
             // The player is charged only after the stats change. The stored cost comes from
             // updateGarageLabels at the old level.
-            UserProfile.bani = Settings.cripteazaL(Settings.decripteazaL(UserProfile.bani) - parseMoneyEngine);
+            UserProfile.bani = Settings.cripteazaL(Settings.decripteazaL(UserProfile.bani) - priceMoneyEngine);
             //Save
             ES2.Save(Cars.carHold, "carHold_" + CarsArray.currentGarageViewCar);
             ES2.Save(Cars.carHoldText, "carHoldText_" + CarsArray.currentGarageViewCar);
@@ -430,7 +430,7 @@ public class garageShop : MonoBehaviour
     /// </summary>
     public void upgradeEngineWithStars()
     {
-        if (Settings.decripteaza(UserProfile.stars) < parseStarsEngine)
+        if (Settings.decripteaza(UserProfile.stars) < priceStarsEngine)
         {
             StarsAlert.enabled = true;
             StarsAlert.PlayForward();
@@ -445,7 +445,7 @@ public class garageShop : MonoBehaviour
             Cars.weight -= (Cars.weight / 30);
             Cars.levelEngineUpgrade += 1;
             engineLevel.text = Cars.levelEngineUpgrade.ToString();
-            UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars) - parseStarsEngine);
+            UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars) - priceStarsEngine);
             //Save
             ES2.Save(UserProfile.stars, "Stars");
             ES2.Save(Cars.weight, "CarWeight_" + CarsArray.currentGarageViewCar);
@@ -465,7 +465,7 @@ public class garageShop : MonoBehaviour
     /// </summary>
     public void upgradeTurboWithMoney()
     {
-        if (Settings.decripteazaL(UserProfile.bani) < parseMoneyTurbo)
+        if (Settings.decripteazaL(UserProfile.bani) < priceMoneyTurbo)
         {
             MoneyAlert.enabled = true;
             MoneyAlert.PlayForward();
@@ -491,7 +491,7 @@ public class garageShop : MonoBehaviour
             Cars.turbo = Mathf.Ceil(Cars.turbo + (Cars.levelTurboUpgrade / 2 + 1));
             Cars.levelTurboUpgrade += 1;
             turboLevel.text = Cars.levelTurboUpgrade.ToString();
-            UserProfile.bani = Settings.cripteazaL(Settings.decripteazaL(UserProfile.bani) - parseMoneyTurbo);
+            UserProfile.bani = Settings.cripteazaL(Settings.decripteazaL(UserProfile.bani) - priceMoneyTurbo);
             //Save
             ES2.Save(Cars.carHold, "carHold_" + CarsArray.currentGarageViewCar);
             ES2.Save(Cars.carHoldText, "carHoldText_" + CarsArray.currentGarageViewCar);
@@ -507,7 +507,7 @@ public class garageShop : MonoBehaviour
 
     public void upgradeTurboWithStars()
     {
-        if (Settings.decripteaza(UserProfile.stars) < parseStarsTurbo)
+        if (Settings.decripteaza(UserProfile.stars) < priceStarsTurbo)
         {
             StarsAlert.enabled = true;
             StarsAlert.PlayForward();
@@ -519,7 +519,7 @@ public class garageShop : MonoBehaviour
             Cars.turbo = Mathf.Ceil(Cars.turbo + (Cars.levelTurboUpgrade / 2 + 1));
             Cars.levelTurboUpgrade += 1;
             turboLevel.text = Cars.levelTurboUpgrade.ToString();
-            UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars) - parseStarsTurbo);
+            UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars) - priceStarsTurbo);
             //Save
             ES2.Save(UserProfile.stars, "Stars");
             ES2.Save(Cars.turbo, "CarTurbo_" + CarsArray.currentGarageViewCar);
@@ -536,7 +536,7 @@ public class garageShop : MonoBehaviour
     /// </summary>
     public void upgradeBrakesWithMoney()
     {
-        if (Settings.decripteazaL(UserProfile.bani) < parseMoneyBrakes)
+        if (Settings.decripteazaL(UserProfile.bani) < priceMoneyBrakes)
         {
             MoneyAlert.enabled = true;
             MoneyAlert.PlayForward();
@@ -564,7 +564,7 @@ public class garageShop : MonoBehaviour
             Cars.handBrake = Cars.handBrake + (Cars.handBrake / 35) * (Cars.levelBrakesUpgrade + 1);
             Cars.levelBrakesUpgrade += 1;
             brakesLevel.text = Cars.levelBrakesUpgrade.ToString();
-            UserProfile.bani = Settings.cripteazaL(Settings.decripteazaL(UserProfile.bani) - parseMoneyBrakes);
+            UserProfile.bani = Settings.cripteazaL(Settings.decripteazaL(UserProfile.bani) - priceMoneyBrakes);
             //Save
             ES2.Save(Cars.carHold, "carHold_" + CarsArray.currentGarageViewCar);
             ES2.Save(Cars.carHoldText, "carHoldText_" + CarsArray.currentGarageViewCar);
@@ -582,7 +582,7 @@ public class garageShop : MonoBehaviour
 
     public void upgradeBrakesWithStars()
     {
-        if (Settings.decripteaza(UserProfile.stars) < parseStarsBrakes)
+        if (Settings.decripteaza(UserProfile.stars) < priceStarsBrakes)
         {
             StarsAlert.enabled = true;
             StarsAlert.PlayForward();
@@ -598,7 +598,7 @@ public class garageShop : MonoBehaviour
             Cars.handBrake = Cars.handBrake + (Cars.handBrake / 35) * (Cars.levelBrakesUpgrade + 1);
             Cars.levelBrakesUpgrade += 1;
             brakesLevel.text = Cars.levelBrakesUpgrade.ToString();
-            UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars) - parseStarsBrakes);
+            UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars) - priceStarsBrakes);
             //Save
             ES2.Save(UserProfile.stars, "Stars");
             ES2.Save(Cars.weight, "CarWeight_" + CarsArray.currentGarageViewCar);
@@ -617,7 +617,7 @@ public class garageShop : MonoBehaviour
     /// </summary>
     public void upgradeGearboxWithMoney()
     {
-        if (Settings.decripteazaL(UserProfile.bani) < parseMoneyGearbox)
+        if (Settings.decripteazaL(UserProfile.bani) < priceMoneyGearbox)
         {
             MoneyAlert.enabled = true;
             MoneyAlert.PlayForward();
@@ -648,7 +648,7 @@ public class garageShop : MonoBehaviour
             Cars.torqueRPM -= 25;
             Cars.levelGearboxUpgrade += 1;
             gearboxLevel.text = Cars.levelGearboxUpgrade.ToString();
-            UserProfile.bani = Settings.cripteazaL(Settings.decripteazaL(UserProfile.bani) - parseMoneyGearbox);
+            UserProfile.bani = Settings.cripteazaL(Settings.decripteazaL(UserProfile.bani) - priceMoneyGearbox);
             //Save
             ES2.Save(Cars.carHold, "carHold_" + CarsArray.currentGarageViewCar);
             ES2.Save(Cars.carHoldText, "carHoldText_" + CarsArray.currentGarageViewCar);
@@ -667,7 +667,7 @@ public class garageShop : MonoBehaviour
 
     public void upgradeGearboxWithStars()
     {
-        if (Settings.decripteaza(UserProfile.stars) < parseStarsGearbox)
+        if (Settings.decripteaza(UserProfile.stars) < priceStarsGearbox)
         {
             StarsAlert.enabled = true;
             StarsAlert.PlayForward();
@@ -684,7 +684,7 @@ public class garageShop : MonoBehaviour
             Cars.torqueRPM -= 25;
             Cars.levelGearboxUpgrade += 1;
             gearboxLevel.text = Cars.levelGearboxUpgrade.ToString();
-            UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars) - parseStarsGearbox);
+            UserProfile.stars = Settings.cripteaza(Settings.decripteaza(UserProfile.stars) - priceStarsGearbox);
             //Save
             ES2.Save(UserProfile.stars, "Stars");
             ES2.Save(Cars.weight, "CarWeight_" + CarsArray.currentGarageViewCar);
@@ -727,19 +727,19 @@ public class garageShop : MonoBehaviour
     /// </summary>
     public void updateCarPerformances()
     {
-        IRDSCarControllInput icci = Cars.tempCar.GetComponent<IRDSCarControllInput>();
-        IRDSDrivetrain ird = Cars.tempCar.GetComponent<IRDSDrivetrain>();
-        ird.SetMaxPower(Cars.power);
-        ird.SetPowerRPM(Cars.powerRPM);
-        ird.SetMaxTorque(Cars.torque);
-        ird.SetTorqueRPM(Cars.torqueRPM);
-        ird.SetTurboPSI(Cars.turbo);
-        ird.SetTurboRPM(Cars.turboRPM);
-        ird.SetFinalDriveRatio(Cars.finalDriveRatio);
-        icci.Y = Cars.carSpeedShift;
-        icci.GetIRDSWheels()[0].SetBrakeFrictionTorque(Cars.rearBrake);
-        icci.GetIRDSWheels()[1].SetBrakeFrictionTorque(Cars.frontBrake);
-        icci.GetIRDSWheels()[0].SetHandBrakeFrictionTorque(Cars.handBrake);
+        IRDSCarControllInput input = Cars.tempCar.GetComponent<IRDSCarControllInput>();
+        IRDSDrivetrain drivetrain = Cars.tempCar.GetComponent<IRDSDrivetrain>();
+        drivetrain.SetMaxPower(Cars.power);
+        drivetrain.SetPowerRPM(Cars.powerRPM);
+        drivetrain.SetMaxTorque(Cars.torque);
+        drivetrain.SetTorqueRPM(Cars.torqueRPM);
+        drivetrain.SetTurboPSI(Cars.turbo);
+        drivetrain.SetTurboRPM(Cars.turboRPM);
+        drivetrain.SetFinalDriveRatio(Cars.finalDriveRatio);
+        input.Y = Cars.carSpeedShift;
+        input.GetIRDSWheels()[0].SetBrakeFrictionTorque(Cars.rearBrake);
+        input.GetIRDSWheels()[1].SetBrakeFrictionTorque(Cars.frontBrake);
+        input.GetIRDSWheels()[0].SetHandBrakeFrictionTorque(Cars.handBrake);
         Cars.tempCar.GetComponent<Rigidbody>().mass = Cars.weight;
         // Runs only once: the callback cancels itself on its first call, 0.1 s later, after which
         // the labels are redrawn white from the new stats.

@@ -9,7 +9,7 @@ public class loadingController : MonoBehaviour {
 	public GameObject loadingScene1;
 	public GameObject loadingScene2;
 	public GameObject loadingScene3;
-	float temp = 0;
+	float brightness = 0;
 
     public dontdistroy dontdistVar;
 
@@ -98,12 +98,12 @@ public class loadingController : MonoBehaviour {
     }
 	void FadeIn1()
 	{
-		// Steps of 2 take temp from 0 to 128, so the texture reaches half brightness and alpha
-		// (128/255) after 64 calls. The exact == 128 and == 0 checks depend on temp staying on
-		// even whole numbers.
-		temp+=2;
-		t1.color = new Color(temp/255 , temp/255 , temp/255 , temp/255 );
-		if(temp == 128 )
+		// Steps of 2 take brightness from 0 to 128, so the texture reaches half brightness and
+		// alpha (128/255) after 64 calls. The exact == 128 and == 0 checks depend on brightness
+		// staying on even whole numbers.
+		brightness+=2;
+		t1.color = new Color(brightness/255 , brightness/255 , brightness/255 , brightness/255 );
+		if(brightness == 128 )
 		{
 			CancelInvoke("FadeIn1");
 			// After a 2 second hold, fade out at the same 0.02 second step.
@@ -113,9 +113,9 @@ public class loadingController : MonoBehaviour {
 
 	void FadeOut1()
 	{
-		temp-=2;
-		t1.color = new Color(temp/255 , temp/255 , temp/255 , temp/255 );
-		if(temp == 0 )
+		brightness-=2;
+		t1.color = new Color(brightness/255 , brightness/255 , brightness/255 , brightness/255 );
+		if(brightness == 0 )
 		{
 			CancelInvoke("FadeOut1");
 			InvokeRepeating("FadeIn2" , 0.5f ,0.02f);
@@ -124,9 +124,9 @@ public class loadingController : MonoBehaviour {
 
 	void FadeIn2()
 	{
-		temp+=2;
-		t2.color = new Color(temp/255 , temp/255 , temp/255 , temp/255 );
-		if(temp == 128 )
+		brightness+=2;
+		t2.color = new Color(brightness/255 , brightness/255 , brightness/255 , brightness/255 );
+		if(brightness == 128 )
 		{
 			CancelInvoke("FadeIn2");
 			// The repeat rate is irrelevant because StartScene cancels itself on its first run.

@@ -77,9 +77,9 @@ public class scene_controller : MonoBehaviour
 			int carNo=ES2.Load<int> ("CurrentCar");
 			// The player's car is found by its prefab name plus "(Clone)", so it must have been
 			// instantiated under that name.
-			GameObject x=GameObject.Find(ES2.Load<string> ("CarNameOfPrefab_" + carNo)+"(Clone)");
-			IRDSCarControllInput cci=x.GetComponent<IRDSCarControllInput>();
-			IRDSDrivetrain dt=x.GetComponent<IRDSDrivetrain>();
+			GameObject playerCar=GameObject.Find(ES2.Load<string> ("CarNameOfPrefab_" + carNo)+"(Clone)");
+			IRDSCarControllInput cci=playerCar.GetComponent<IRDSCarControllInput>();
+			IRDSDrivetrain dt=playerCar.GetComponent<IRDSDrivetrain>();
 			// Applies the saved per-car upgrades to the drivetrain, wheels and mass; every key
 			// must exist for this car number.
 			dt.SetMaxPower(ES2.Load<int> ("CarPower_"+carNo));
@@ -94,14 +94,14 @@ public class scene_controller : MonoBehaviour
 			cci.GetIRDSWheels()[0].SetBrakeFrictionTorque(ES2.Load<int> ("CarRearBrake_"+carNo));
 			cci.GetIRDSWheels()[1].SetBrakeFrictionTorque(ES2.Load<int> ("CarFrontBrake_"+carNo));
 			cci.GetIRDSWheels()[0].SetHandBrakeFrictionTorque(ES2.Load<int> ("CarHandBrake_"+carNo));
-			x.GetComponent<Rigidbody>().mass=ES2.Load<int> ("CarWeight_"+carNo);
+			playerCar.GetComponent<Rigidbody>().mass=ES2.Load<int> ("CarWeight_"+carNo);
 			
-			carBodyStyle YY = FindObjectOfType<carBodyStyle>();
-			if(YY)
+			carBodyStyle bodyStyle = FindObjectOfType<carBodyStyle>();
+			if(bodyStyle)
 			{
-				YY.bodys[0].SetActive(false);
+				bodyStyle.bodys[0].SetActive(false);
 				// Body 0 is hidden first so that only the saved style is visible.
-				YY.bodys[ES2.Load<int> ("carBodyStyle_"+carNo)].SetActive(true);
+				bodyStyle.bodys[ES2.Load<int> ("carBodyStyle_"+carNo)].SetActive(true);
 			}
 		}
 		//SET BACK TO 0
